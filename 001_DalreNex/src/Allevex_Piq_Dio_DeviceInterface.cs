@@ -1,0 +1,107 @@
+namespace DalreNex
+{
+    public class Allevex_Piq_Dio_DeviceInterface
+    {
+        /// <summary>
+        /// Only the first length bytes of data are valid, because the array can be longer than what
+        /// was read.
+        /// </summary>
+        public delegate void Cb_ReceiveDataFromDevice(ref byte[] data, uint length);
+
+        private System.IO.Ports.SerialPort         _SerialPort = null;
+
+        private string                             _PortName   = "";
+        private Cb_ReceiveDataFromDevice           _Cb_ReceiveDataFromDevice = null;
+
+        //-------
+        public string Open(string portName, Cb_ReceiveDataFromDevice cb_ReceiveDataFromDevice)
+        {
+            string errText = null;
+
+            _PortName  = portName;
+            _Cb_ReceiveDataFromDevice = cb_ReceiveDataFromDevice;
+
+            try
+            {
+                _SerialPort = new System.IO.Ports.SerialPort(portName, 230400, System.IO.Ports.Parity.None, 8, System.IO.Ports.StopBits.One);
+                if (_SerialPort != null)
+                {
+                    _SerialPort.ReadTimeout = 4000;   // ms
+                    _SerialPort.WriteTimeout = 6000;  // ms
+                    _SerialPort.Open();
+
+                    _SerialPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(sp_DataReceived);
+                }
+                else
+                {
+                    errText = "Could not create serial port " + portName;
+                }
+            }
+            catch
+            {
+                errText = "Could not open serial port " + portName;
+            }
+
+            // A null result means the port opened. Otherwise it holds a message naming the port.
+            return errText;
+        }
+        private void sp_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
+        {
+            // DataReceived is raised on a worker thread rather than the UI thread, so the callback
+            // also runs there and must marshal any form updates itself.
+            if (_SerialPort.BytesToRead > 0)
+            {
+                // read data 
+                byte[] bs = new byte[_SerialPort.BytesToRead];
+                // Read can return fewer bytes than requested, so only bytesRead bytes of bs are
+                // valid.
+                int bytesRead = _SerialPort.Read(bs, 0, bs.Length);
+                if (bytesRead > 0)
+                {
+                    _Cb_ReceiveDataFromDevice(ref bs, (uint)bytesRead);
+                }
+            }
+        }
+        public string Write(ref byte[] buffer, int count)
+        {
+            string errText = null;
+
+            if (_SerialPort != null)
+            {
+                try
+                {
+                    _SerialPort.Write(buffer, 0, count);
+                }
+                catch
+                {
+                    // Close port and outer mechanism will try to re-open it
+                    this.Close();
+                }
+            }
+            return errText;
+        }
+        public bool IsOpen()
+        {
+            // This checks only that a port object exists. Close sets it to null, so after a failed
+            // send this returns false and the caller can call Open again.
+            return _SerialPort != null;
+        }
+        public void Close()
+        {
+            if (_SerialPort != null)
+            {
+                try
+                {
+                    _SerialPort.Close();
+                    _SerialPort.Dispose();
+                }
+                catch
+                {
+                }
+                // The field is cleared even when Close or Dispose throws, so the port always
+                // counts as closed afterwards.
+                _SerialPort = null;
+            }
+        }
+    }
+}
