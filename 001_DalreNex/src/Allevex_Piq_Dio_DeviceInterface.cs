@@ -30,7 +30,12 @@ namespace DalreNex
                     _SerialPort.WriteTimeout = 6000;  // ms
                     _SerialPort.Open();
 
-                    _SerialPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(sp_DataReceived);
+                    // Not every host raises DataReceived (Mono never does), so a receive thread
+                    // polls the port while it is open and is the one reader on every host.
+                    System.Threading.Thread receiveThread = new System.Threading.Thread(ReceiveThread);
+                    receiveThread.Name = "DeviceInterfaceReceive";
+                    receiveThread.IsBackground = true;
+                    receiveThread.Start(_SerialPort);
                 }
                 else
                 {
@@ -45,10 +50,25 @@ namespace DalreNex
             // A null result means the port opened. Otherwise it holds a message naming the port.
             return errText;
         }
+        private void ReceiveThread(object serialPort)
+        {
+            // Ends once Close has cleared or replaced the port it was started for.
+            while (_SerialPort == serialPort)
+            {
+                try
+                {
+                    sp_DataReceived(serialPort, null);
+                }
+                catch
+                {
+                }
+                System.Threading.Thread.Sleep(2);
+            }
+        }
         private void sp_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
-            // DataReceived is raised on a worker thread rather than the UI thread, so the callback
-            // also runs there and must marshal any form updates itself.
+            // The receive thread calls this rather than the UI thread, so the callback also runs
+            // there and must marshal any form updates itself.
             if (_SerialPort.BytesToRead > 0)
             {
                 // read data 
