@@ -2095,6 +2095,7 @@ namespace DalreNex
 			Failure = 6,
 			Recovered = 7,
 			NotAvailable = 8,
+			On = 9,
 		}
 
 		public enum LoadInputCalibration

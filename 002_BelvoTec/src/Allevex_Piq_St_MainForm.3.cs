@@ -20,17 +20,17 @@ namespace BelvoTec
     /// </summary>
     private void FormLogoUpdateTimer_Tick(object sender, EventArgs e)
     {
-      Allevex_Piq_Dio_DeviceData.LedStates electronicFaultLedState   = Allevex_Piq_Dio_DeviceData.LedStates.OFF;
-      Allevex_Piq_Dio_DeviceData.LedStates couplingSlipFaultLedState = Allevex_Piq_Dio_DeviceData.LedStates.OFF;
-      Allevex_Piq_Dio_DeviceData.LedStates cableFaultLedState        = Allevex_Piq_Dio_DeviceData.LedStates.OFF;
-      Allevex_Piq_Dio_DeviceData.LedStates temperatureFaultLedState  = Allevex_Piq_Dio_DeviceData.LedStates.OFF;
-      Allevex_Piq_Dio_DeviceData.SignalStates alarmSignalState       = Allevex_Piq_Dio_DeviceData.SignalStates.INACTIVE;
+      Allevex_Piq_Dio_DeviceData.LedStates electronicFaultLedState   = Allevex_Piq_Dio_DeviceData.LedStates.Off;
+      Allevex_Piq_Dio_DeviceData.LedStates couplingSlipFaultLedState = Allevex_Piq_Dio_DeviceData.LedStates.Off;
+      Allevex_Piq_Dio_DeviceData.LedStates cableFaultLedState        = Allevex_Piq_Dio_DeviceData.LedStates.Off;
+      Allevex_Piq_Dio_DeviceData.LedStates temperatureFaultLedState  = Allevex_Piq_Dio_DeviceData.LedStates.Off;
+      Allevex_Piq_Dio_DeviceData.SignalStates alarmSignalState       = Allevex_Piq_Dio_DeviceData.SignalStates.NotAvailable;
       Allevex_Piq_Dio_DeviceData.ServiceData serviceData             = new Allevex_Piq_Dio_DeviceData.ServiceData();
       // The returned value is the age in milliseconds of the last service data reply, not a status
       // code. It is read before the connection check, so the age test below uses the same
       // snapshot.
       int lastQryAgeMs                                           = BelvoTec_Application._DeviceData.GetServiceData( ref serviceData );
-      if (BelvoTec_Application._DeviceControl.GetControlState() == DeviceControlState.CONNECTED && lastQryAgeMs < 1000)
+      if (BelvoTec_Application._DeviceControl.GetControlState() == DeviceControlState.Connected && lastQryAgeMs < 1000)
       {
         electronicFaultLedState   = serviceData.system_electronicFaultLedState;
         couplingSlipFaultLedState = serviceData.system_couplingSlipFaultLedState;
@@ -42,10 +42,10 @@ namespace BelvoTec
         // so each 2 s cycle ends with a flash of about 100 ms. The alarm signal is never forced.
         if (Allevex_Ctb_LibTime.CalcAgeMs( _TsLogoLedBlink ) >= 1900)
         {
-          electronicFaultLedState   = Allevex_Piq_Dio_DeviceData.LedStates.ON;
-          couplingSlipFaultLedState = Allevex_Piq_Dio_DeviceData.LedStates.ON;
-          cableFaultLedState        = Allevex_Piq_Dio_DeviceData.LedStates.ON;
-          temperatureFaultLedState  = Allevex_Piq_Dio_DeviceData.LedStates.ON;
+          electronicFaultLedState   = Allevex_Piq_Dio_DeviceData.LedStates.On;
+          couplingSlipFaultLedState = Allevex_Piq_Dio_DeviceData.LedStates.On;
+          cableFaultLedState        = Allevex_Piq_Dio_DeviceData.LedStates.On;
+          temperatureFaultLedState  = Allevex_Piq_Dio_DeviceData.LedStates.On;
           // Restamping only at 2000 ms or more keeps the flash window at least 100 ms long. How
           // often it is actually seen depends on the timer interval.
           if (Allevex_Ctb_LibTime.CalcAgeMs( _TsLogoLedBlink ) >= 2000)
@@ -356,6 +356,7 @@ namespace BelvoTec
 
     private void label_TemperatureFaultMonitoring_MouseClick(object sender, MouseEventArgs e)
     {
+      label_FaultMonitoring_MouseClick(sender, dataGridView_TabFaultMonitoring_TemperatureFaultMonitoring, e);
     }
 
     /// <summary>
@@ -419,6 +420,35 @@ namespace BelvoTec
       catch
       {
         MessageBox.Show( "Could not receive or save device configuration!", Text );
+      }
+    }
+
+    /// <summary>
+    /// Reads a file written by the download above, the configuration in the Device-Configuration
+    /// element between square brackets, and sends it to the device as the user.
+    /// </summary>
+    private void button_UploadConfiguration_Click(object sender, EventArgs e)
+    {
+      OpenFileDialog openFileDialog     = new OpenFileDialog();
+      openFileDialog.InitialDirectory   = File.Exists( _ConfigurationFile ) ? Path.GetDirectoryName( _ConfigurationFile ) : "";
+      openFileDialog.FileName           = File.Exists( _ConfigurationFile ) ? Path.GetFileName( _ConfigurationFile ) : "";
+      openFileDialog.Filter             = "Configuration File (*.xml)|*.xml|All files (*.*)|*.*";
+      openFileDialog.FilterIndex        = 0;
+      openFileDialog.RestoreDirectory   = true;
+      if( openFileDialog.ShowDialog() == DialogResult.OK )
+      {
+        try
+        {
+          XmlDocument xmlDocument       = new XmlDocument();
+          xmlDocument.Load( openFileDialog.FileName );
+          string configuration          = xmlDocument.SelectSingleNode( "//Device-Configuration" ).InnerText.Trim().TrimStart( '[' ).TrimEnd( ']' );
+          _ConfigurationFile            = openFileDialog.FileName;
+          BelvoTec_Application._DeviceControl.SetDeviceConfiguration( BelvoTec_Application._OriginatorCodeUser, configuration );
+        }
+        catch
+        {
+          MessageBox.Show( "Could not read or send device configuration!", Text );
+        }
       }
     }
 
@@ -570,8 +600,8 @@ namespace BelvoTec
             ushort cableResistorZNot_Ohm = 0;
             ushort cableResistorZ_Ohm    = 0;
             // Cable resistance is computed from the device's reported supply only when ABZ voltage
-            // is ABZ_V_AD_PVPLUS; otherwise a fixed 5000 mV is used.
-            ushort systemVoltage_mV      = serviceData.encoder_abzVoltage == Allevex_Piq_Dio_DeviceData.AbzVoltage.ABZ_V_AD_PVPLUS ? serviceData.system_voltage_mV : (ushort) 5000;
+            // is Htl; otherwise a fixed 5000 mV is used.
+            ushort systemVoltage_mV      = serviceData.encoder_abzVoltage == Allevex_Piq_Dio_DeviceData.AbzVoltage.Htl ? serviceData.system_voltage_mV : (ushort) 5000;
             // Each resistance is voltage * 100 / current. For example, 5000 mV with a reading of
             // 250 gives 2000 Ω. A zero reading leaves the value at 0, which avoids division by
             // zero.

@@ -103,22 +103,16 @@ namespace BelvoTec
                 CalculateLedPosition( 151, 056, ImageLedCouplingSlipFault.Width, ImageLedCouplingSlipFault.Height );
             switch ( _CouplingSlipFaultLedState )
             {
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
                     ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                // Flashing is drawn as steady white. This paint draws one still frame.
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_Flashing:
-                    ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Green_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                     ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Yellow_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                     ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Red_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                     ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Blue_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                     ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
-                // ColorCycle is also shown as plain white.
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ColorCycle:
-                    ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
             }
             e.Graphics.DrawImage( ImageLedCouplingSlipFault, _area_led__coupling_slip_fault );
 
@@ -127,20 +121,16 @@ namespace BelvoTec
                 CalculateLedPosition( 163, 075, ImageLedCableFault.Width, ImageLedCableFault.Height );
             switch ( _CableFaultLedState )
             {
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
                     ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_Flashing:
-                    ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Green_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                     ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Yellow_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                     ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Red_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                     ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Blue_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                     ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ColorCycle:
-                    ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
             }
             e.Graphics.DrawImage( ImageLedCableFault, _area_led__cable_fault );
 
@@ -149,20 +139,16 @@ namespace BelvoTec
                 CalculateLedPosition( 167, 096, ImageLedElectronicFault.Width, ImageLedElectronicFault.Height );
             switch ( _ElectronicFaultLedState )
             {
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
                     ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_Flashing:
-                    ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Green_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                     ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Yellow_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                     ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Red_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                     ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Blue_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                     ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ColorCycle:
-                    ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
             }
             e.Graphics.DrawImage( ImageLedElectronicFault, _area_led__electronic_fault );
 
@@ -171,34 +157,30 @@ namespace BelvoTec
                 CalculateLedPosition( 164, 117, ImageLedTemperatureFault.Width, ImageLedTemperatureFault.Height );
             switch ( _TemperatureFaultLedState )
             {
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
                     ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.White_Flashing:
-                    ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Green_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                     ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Yellow_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                     ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Red_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                     ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Blue_On:
+                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                     ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
-                case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ColorCycle:
-                    ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
             }
             e.Graphics.DrawImage( ImageLedTemperatureFault, _area_led_temperature_fault );
 
-            // Every lamp-independent state other than Alarm or Ok falls through to the
+            // Every lamp-independent state other than Failure or Operational falls through to the
             // disconnected image. Each branch sizes its rectangle from its own image at the same
             // centre, (152, 498).
-            if ( _AlarmSignalState == DalreNex.Allevex_Piq_Dio_DeviceData.SignalStates.Alarm )
+            if ( _AlarmSignalState == DalreNex.Allevex_Piq_Dio_DeviceData.SignalStates.Failure )
             {
                 var ImageSignalBoxAlarm = Properties.Resources.Allevex_Piq_St_Logo_Hmi_Alarm;
                 var _area_signal_box =
                     CalculateLedPosition( 152, 498, ImageSignalBoxAlarm.Width, ImageSignalBoxAlarm.Height );
                 e.Graphics.DrawImage( ImageSignalBoxAlarm, _area_signal_box );
             }
-            else if ( _AlarmSignalState == DalreNex.Allevex_Piq_Dio_DeviceData.SignalStates.Ok )
+            else if ( _AlarmSignalState == DalreNex.Allevex_Piq_Dio_DeviceData.SignalStates.Operational )
             {
                 var ImageSignalBoxOk = Properties.Resources.Allevex_Piq_St_Logo_Hmi_Ok;
                 var _area_signal_box =

@@ -523,7 +523,7 @@ namespace BelvoTec
 					// always exists, because the list always gets at least one entry.
 					combobox_Interface.SelectedIndex = 0;
 					DeviceControlState dcs = BelvoTec_Application._DeviceControl.GetControlState();
-					if (dcs == DeviceControlState.CONNECTED || dcs == DeviceControlState.IN_CONTROL_OF_DEVICE)
+					if (dcs == DeviceControlState.Connected)
 						BelvoTec_Application._DeviceControl.DisconnectDevice();
 				}
 			}
@@ -565,7 +565,7 @@ namespace BelvoTec
             // The button toggles the connection. It disconnects when a connection is open, or when
             // the placeholder entry is selected. This string must match the placeholder added to
             // the combo box exactly.
-            if (dcs == DeviceControlState.CONNECTED || dcs == DeviceControlState.IN_CONTROL_OF_DEVICE || interfaceName == "No Serial Interfaces Detected")
+            if (dcs == DeviceControlState.Connected || interfaceName == "No Serial Interfaces Detected")
                 BelvoTec_Application._DeviceControl.DisconnectDevice();
             else
             {

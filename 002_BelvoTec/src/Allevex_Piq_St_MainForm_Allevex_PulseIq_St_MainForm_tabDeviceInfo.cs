@@ -155,47 +155,47 @@ namespace BelvoTec
                 // Always show the painted condition (not the realtime)
                 switch (serviceData.system_electronicFaultLedState)
                 {
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.UNDEFINED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Undefined:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "UNDEFINED";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OFF:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Off:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "OFF";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.DISABLED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Disabled:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "DISABLED";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.INACTIVE:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Inactive:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "INACTIVE";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OK:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "OK";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorOk;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorOk;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.WARNING:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "WARNING";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorWarning;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorWarning;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ERROR:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "ERROR";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorError;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorError;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.RECOVERED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "RECOVERED";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorRecovered;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorRecovered;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NOT_AVAIL:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NotAvailable:
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.Text = "NOT AVAILABLE";
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_ElectronicFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
@@ -214,47 +214,47 @@ namespace BelvoTec
                 // Always show the painted condition (not the realtime)
                 switch (serviceData.system_couplingSlipFaultLedState)
                 {
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.UNDEFINED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Undefined:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "UNDEFINED";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OFF:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Off:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "OFF";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.DISABLED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Disabled:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "DISABLED";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.INACTIVE:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Inactive:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "INACTIVE";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OK:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "OK";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorOk;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorOk;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.WARNING:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "WARNING";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorWarning;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorWarning;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ERROR:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "ERROR";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorError;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorError;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.RECOVERED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "RECOVERED";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorRecovered;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorRecovered;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NOT_AVAIL:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NotAvailable:
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.Text = "NOT AVAILABLE";
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CouplingSlipAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
@@ -272,47 +272,47 @@ namespace BelvoTec
                 {
                     // The cases here are in a different order than in the other three indicators,
                     // but the mapping is the same.
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OFF:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Off:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "OFF";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.UNDEFINED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Undefined:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "UNDEFINED";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.INACTIVE:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Inactive:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "INACTIVE";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.DISABLED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Disabled:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "DISABLED";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OK:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "OK";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorOk;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorOk;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.WARNING:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "WARNING";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorWarning;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorWarning;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ERROR:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "ERROR";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorError;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorError;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.RECOVERED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "RECOVERED";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorRecovered;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorRecovered;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NOT_AVAIL:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NotAvailable:
                         this.label_TabDeviceInfo_CableFaultAnnunciator.Text = "NOT AVAILABLE";
                         this.label_TabDeviceInfo_CableFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_CableFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
@@ -328,47 +328,47 @@ namespace BelvoTec
                 // Always show the painted condition (not the realtime)
                 switch (serviceData.system_temperatureFaultLedState)
                 {
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.UNDEFINED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Undefined:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "UNDEFINED";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OFF:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Off:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "OFF";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.DISABLED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Disabled:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "DISABLED";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.INACTIVE:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Inactive:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "INACTIVE";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.OK:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "OK";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorOk;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorOk;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.WARNING:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "WARNING";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorWarning;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorWarning;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.ERROR:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "ERROR";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorError;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorError;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.RECOVERED:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "RECOVERED";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorRecovered;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorRecovered;
                         break;
-                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NOT_AVAIL:
+                    case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.NotAvailable:
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.Text = "NOT AVAILABLE";
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.BackColor = _Annunciator_BackColorDisabled;
                         this.label_TabDeviceInfo_TemperatureFaultAnnunciator.ForeColor = _Annunciator_ForeColorDisabled;

@@ -6,11 +6,8 @@ using System.IO.Ports;
 using System.Drawing;
 
 using DalreNex;
-using Allevex_ToolBox_Logger;
-using Allevex_ToolBox_Network;
 using Encoding = System.Text.Encoding;
 using System.Media;
-using Allevex_ToolBox_WebQuery;
 
 using BelvoTec.Properties;
 
@@ -556,11 +553,11 @@ namespace BelvoTec
                 pictureBox_TabDeviceConfiguration_ZPolarity.Enabled = true;
                 switch (serviceData.encoder_zPolarity)
                 {
-                    case Allevex_Piq_Dio_DeviceData.ZPolarity.StandardHigh:
+                    case Allevex_Piq_Dio_DeviceData.ZPolarity.StandardActiveHigh:
                         pictureBox_TabDeviceConfiguration_ZPolarity.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZPolarity_StandardHigh, "Standard High");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZPolarity.InvertedLow:
+                    case Allevex_Piq_Dio_DeviceData.ZPolarity.InvertedActiveLow:
                         pictureBox_TabDeviceConfiguration_ZPolarity.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZPolarity_InvertedLow, "Inverted Low");
                         break;
 
@@ -575,17 +572,17 @@ namespace BelvoTec
                 // gives 360°.
                 switch (serviceData.encoder_zGating)
                 {
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis10:
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis11:
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis01:
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis00:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_10:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_11:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_01:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_00:
                         pictureBox_TabDeviceConfiguration_ZIndex.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZIndex_90, "90  Electrical Degrees");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAis1:
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAis0:
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatBis1:
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatBis0:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatA_1:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatA_0:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatB_1:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatB_0:
                         pictureBox_TabDeviceConfiguration_ZIndex.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZIndex_180, "180 Electrical Degrees");
                         break;
 
@@ -604,35 +601,35 @@ namespace BelvoTec
                 // picture rather than the index width.
                 switch (serviceData.encoder_zGating)
                 {
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis00:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_00:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatABis00, "Z at AB is Low/Low");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis01:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_01:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatABis01, "Z at AB is Low/High");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis10:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_10:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatABis10, "Z at AB is High/low");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatABis11:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAB_11:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatABis11, "Z at AB is High/High");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAis0:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatA_0:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatAis0, "Z at A is Low");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatAis1:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatA_1:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatAis1, "Z at A is High");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatBis0:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatB_0:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatBis0, "Z at B is Low");
                         break;
 
-                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatBis1:
+                    case Allevex_Piq_Dio_DeviceData.ZGating.ZatB_1:
                         pictureBox_TabDeviceConfiguration_ZGating.Set(BelvoTec.Properties.Resources.Allevex_Piq_St_ZGating_ZatBis1, "Z at B is High");
                         break;
 
