@@ -151,6 +151,7 @@ namespace ServiceTool.Tests
 
         public void Close()
         {
+            if (Form.IsDisposed) return;
             if (BelvoTec_Application._DeviceControl.GetControlState() != DeviceControlState.Disconnected)
             {
                 Until(() => BelvoTec_Application._DeviceControl.GetControlState() != DeviceControlState.Connecting);

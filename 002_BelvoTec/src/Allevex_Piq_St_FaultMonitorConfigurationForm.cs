@@ -213,6 +213,7 @@ namespace BelvoTec
             // groupBox2: ABZ wiring
             //
             comboBox_AbzWiring.DrawMode = DrawMode.OwnerDrawVariable;
+            comboBox_AbzWiring.ItemHeight = 70;
             comboBox_AbzWiring.DropDownStyle = ComboBoxStyle.DropDownList;
             comboBox_AbzWiring.Location = new Point(11, 24);
             comboBox_AbzWiring.Name = "comboBox_AbzWiring";
@@ -222,7 +223,7 @@ namespace BelvoTec
             groupBox2.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 0);
             groupBox2.Location = new Point(14, 78);
             groupBox2.Name = "groupBox2";
-            groupBox2.Size = new Size(422, 66);
+            groupBox2.Size = new Size(422, 100);
             groupBox2.TabIndex = 1;
             groupBox2.TabStop = false;
             groupBox2.Text = "ABZ WIRING";
@@ -270,7 +271,7 @@ namespace BelvoTec
             groupBox3.Controls.Add(label5);
             groupBox3.Controls.Add(textBox_UpperPcbTemperatureWarningLimit);
             groupBox3.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 0);
-            groupBox3.Location = new Point(14, 150);
+            groupBox3.Location = new Point(14, 184);
             groupBox3.Name = "groupBox3";
             groupBox3.Size = new Size(422, 134);
             groupBox3.TabIndex = 2;
@@ -285,7 +286,7 @@ namespace BelvoTec
             textBox_UpperCircularSpeedErrorLimit.TabIndex = 0;
             groupBox4.Controls.Add(textBox_UpperCircularSpeedErrorLimit);
             groupBox4.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 0);
-            groupBox4.Location = new Point(14, 290);
+            groupBox4.Location = new Point(14, 324);
             groupBox4.Name = "groupBox4";
             groupBox4.Size = new Size(422, 56);
             groupBox4.TabIndex = 3;
@@ -301,7 +302,7 @@ namespace BelvoTec
             label_CableResistances.Text = "-";
             groupBox5.Controls.Add(label_CableResistances);
             groupBox5.Font = new Font("Microsoft Sans Serif", 8.25F, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, 0);
-            groupBox5.Location = new Point(14, 352);
+            groupBox5.Location = new Point(14, 386);
             groupBox5.Name = "groupBox5";
             groupBox5.Size = new Size(422, 136);
             groupBox5.TabIndex = 4;
@@ -311,7 +312,7 @@ namespace BelvoTec
             // button_ok
             //
             button_ok.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold);
-            button_ok.Location = new Point(229, 500);
+            button_ok.Location = new Point(229, 534);
             button_ok.Name = "button_ok";
             button_ok.Size = new Size(207, 45);
             button_ok.TabIndex = 5;
@@ -324,7 +325,7 @@ namespace BelvoTec
             //
             button_cancel.DialogResult = DialogResult.Cancel;
             button_cancel.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold);
-            button_cancel.Location = new Point(14, 500);
+            button_cancel.Location = new Point(14, 534);
             button_cancel.Name = "button_cancel";
             button_cancel.Size = new Size(207, 45);
             button_cancel.TabIndex = 6;
@@ -336,7 +337,7 @@ namespace BelvoTec
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
             CancelButton = button_cancel;
-            ClientSize = new Size(450, 558);
+            ClientSize = new Size(450, 592);
             Controls.Add(groupBox1);
             Controls.Add(groupBox2);
             Controls.Add(groupBox3);

@@ -407,7 +407,7 @@ namespace BelvoTec
       WriteExcelBlockData(ref xmlTextWriter, _XmlStyleBlockText, "Current Temperature", _XmlStyleBlockData, string.Format(_Nfi, "{0:+0.0;-0.0} °C", ((double)serviceData.system_temperature_tc / 10.0)));
       // The raw value is divided by 1000 and shown with three decimals and a sign. For example,
       // 3300 gives "+3.300".
-      WriteExcelBlockData(ref xmlTextWriter, _XmlStyleBlockText, "Current Voltage", _XmlStyleBlockData, string.Format(_Nfi, "{0:+0.000;-0.000} mV", ((double)serviceData.system_voltage_mV / 1000.0)));
+      WriteExcelBlockData(ref xmlTextWriter, _XmlStyleBlockText, "Current Voltage", _XmlStyleBlockData, string.Format(_Nfi, "{0:+0.000;-0.000} V", ((double)serviceData.system_voltage_mV / 1000.0)));
       WriteExcelBlockData(ref xmlTextWriter, _XmlStyleBlockText, "Boot Failure Code", _XmlStyleBlockData, "[" + serviceData.system_bootFailureCode.ToString("X8") + "]");
       WriteExcelBlockData(ref xmlTextWriter, _XmlStyleBlockText, "System Status Code", _XmlStyleBlockData, "[" + serviceData.system_systemStatusCode.ToString("X8") + "]");
     }
@@ -676,7 +676,7 @@ namespace BelvoTec
     {
       WriteExcelBlockHeader(ref xmlTextWriter, "Temperature Fault Monitoring", 1);
       WriteExcelBlockData(ref xmlTextWriter, _XmlStyleBlockText, "Temperature Fault Led State", _XmlStyleBlockData, ((serviceData.system_temperatureFaultLedState == Allevex_Piq_Dio_DeviceData.LedStates.Undefined) ? "UNDEFINED" : ((serviceData.system_temperatureFaultLedState == Allevex_Piq_Dio_DeviceData.LedStates.Disabled) ? "DISABLED" : ((serviceData.system_temperatureFaultLedState == Allevex_Piq_Dio_DeviceData.LedStates.Ok) ? "OK" : ((serviceData.system_temperatureFaultLedState == Allevex_Piq_Dio_DeviceData.LedStates.Warning) ? "WARNING" : ((serviceData.system_temperatureFaultLedState == Allevex_Piq_Dio_DeviceData.LedStates.Failure) ? "ERROR" : ((serviceData.system_temperatureFaultLedState == Allevex_Piq_Dio_DeviceData.LedStates.Recovered) ? "RECOVERED" : ((serviceData.system_temperatureFaultLedState == Allevex_Piq_Dio_DeviceData.LedStates.Off) ? "OFF" : "OUT OF RANGE"))))))));
-      string[,] code = { { "E24", "TEMPERATURE ABOVE UPPER ERROR LIMIT" }, { "E25", "TEMPERATURE BELOW LOWER ERROR LIMIT" }, { "W24", "TEMPERATURE BELOW LOWER WARNING LIMIT" }, { "W25", "TEMPERATURE ABOVE UPPER WARNING-LIMIT" } };
+      string[,] code = { { "E24", "TEMPERATURE ABOVE UPPER ERROR LIMIT" }, { "E25", "TEMPERATURE BELOW LOWER ERROR LIMIT" }, { "W24", "TEMPERATURE ABOVE UPPER WARNING-LIMIT" }, { "W25", "TEMPERATURE BELOW LOWER WARNING LIMIT" } };
       for (ushort i = 0; i < (code.Length / code.Rank); i++)
       {
         string item1 = code[i, 0];
