@@ -48,6 +48,8 @@ namespace ServiceTool.Tests
             ui.Start();
             bool ended = ui.Join(120000);
             try { device.Kill(); device.WaitForExit(2000); } catch { }
+            // a killed socat leaves its link behind
+            File.Delete(fixture.Port);
             if (!ended) throw new TimeoutException("window steps did not end");
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
