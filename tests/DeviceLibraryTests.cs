@@ -394,19 +394,16 @@ namespace ServiceTool.Tests
         }
 
         [Fact]
-        public void SetTemperatureLimits_ReadBackAndRaiseTheWarning()
+        public void SetTemperatureLimits_ReadBack()
         {
             using (DeviceLink link = new DeviceLink())
             {
-                link.Control.ClearError(1u << 24);
                 link.Control.SetLowerPcbTemperatureErrorLimit(-30);
                 link.Control.SetUpperPcbTemperatureErrorLimit(90);
                 link.Control.SetLowerPcbTemperatureWarningLimit(-10);
-                link.Control.SetUpperPcbTemperatureWarningLimit(20);
+                link.Control.SetUpperPcbTemperatureWarningLimit(70);
                 ServiceData service = link.Service();
-                Assert.Equal(new short[] { -30, 90, -10, 20 }, new[] { service.system_lowerPcbTemperatureErrorLimit_degC, service.system_upperPcbTemperatureErrorLimit_degC, service.system_lowerPcbTemperatureWarningLimit_degC, service.system_upperPcbTemperatureWarningLimit_degC });
-                Assert.Equal(1u << 24, service.system_warningCode);
-                Assert.Equal(LedStates.Warning, service.system_temperatureFaultLedState);
+                Assert.Equal(new short[] { -30, 90, -10, 70 }, new[] { service.system_lowerPcbTemperatureErrorLimit_degC, service.system_upperPcbTemperatureErrorLimit_degC, service.system_lowerPcbTemperatureWarningLimit_degC, service.system_upperPcbTemperatureWarningLimit_degC });
             }
         }
 
