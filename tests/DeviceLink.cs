@@ -21,21 +21,18 @@ namespace ServiceTool.Tests
         public Allevex_Piq_Dio_DeviceNotifications Notifications = new Allevex_Piq_Dio_DeviceNotifications();
         public Allevex_Piq_Dio_DeviceControl Control;
 
-        public DeviceLink(string port = null, string deviceArguments = "", bool connect = true)
+        public DeviceLink(string deviceArguments = "")
         {
             Directory.CreateDirectory(Folder);
-            Port = port ?? Path.Combine(Folder, "ttyENC");
+            Port = Path.Combine(Folder, "ttyENC");
             _Socat = StartDevice(Port, deviceArguments);
             Io = new Allevex_Piq_Dio_DeviceIo(Data);
             Control = new Allevex_Piq_Dio_DeviceControl(Io, Notifications);
             // The control thread's first pass only reports the disconnected state.
             Until(() => Control.GetControlState() == DeviceControlState.Disconnected);
-            if (connect)
-            {
-                Control.ConnectDevice(Port);
-                try { Until(() => Control.GetControlState() == DeviceControlState.Connected); }
-                catch (TimeoutException) { throw new TimeoutException(string.Join(" / ", Notifications.GetNotifications())); }
-            }
+            Control.ConnectDevice(Port);
+            try { Until(() => Control.GetControlState() == DeviceControlState.Connected); }
+            catch (TimeoutException) { throw new TimeoutException(string.Join(" / ", Notifications.GetNotifications())); }
         }
 
         public static Process StartDevice(string port, string deviceArguments)
