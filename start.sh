@@ -1,6 +1,6 @@
 #!/bin/bash
 # Builds, starts the device stand-in at /dev/ttyUSB0 (arguments go to it, e.g. --speed 120) and
-# starts the service tool under Mono.
+# starts the service tool under Mono from its output folder, where its license agreement lies.
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p build
@@ -10,4 +10,6 @@ socat pty,raw,echo=0,link=/dev/ttyUSB0 EXEC:"mono $PWD/stubs/EncoderDevice/bin/D
 DEVICE=$!
 trap 'kill $DEVICE 2>/dev/null' EXIT
 while [ ! -e /dev/ttyUSB0 ]; do sleep 0.1; done
-LD_PRELOAD="$PWD/build/serial_shim.so" MONO_IOMAP=all mono 002_BelvoTec/bin/Debug/net48/BelvoTec.exe
+SHIM="$PWD/build/serial_shim.so"
+cd 002_BelvoTec/bin/Debug/net48
+LD_PRELOAD="$SHIM" MONO_IOMAP=all mono BelvoTec.exe

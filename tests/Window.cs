@@ -54,10 +54,16 @@ namespace ServiceTool.Tests
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
         }
 
-        public Window(string port)
+        /// <summary>
+        /// Where the license agreement shows, the agreement step answers it; else it gets ACCEPT,
+        /// as a user gets past it.
+        /// </summary>
+        public Window(string port, Action<Allevex_Piq_St_SoftwareLicenseAgreementForm> agreement = null)
         {
             Port = port;
+            System.Windows.Forms.Timer answer = WhenShown(agreement ?? (dialog => Find<Button>(dialog, "button_ok").PerformClick()));
             Form = new Allevex_Piq_St_MainForm();
+            answer.Dispose();
             Form.Show();
             Pump(200);
         }
@@ -170,7 +176,7 @@ namespace ServiceTool.Tests
         /// <summary>
         /// Answers the next window the match finds, from a timer that ticks inside its modal loop.
         /// </summary>
-        public static void WhenShown(Func<Form, bool> match, Action<Form> answer)
+        public static System.Windows.Forms.Timer WhenShown(Func<Form, bool> match, Action<Form> answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += delegate
@@ -182,11 +188,12 @@ namespace ServiceTool.Tests
                 answer(shown);
             };
             timer.Start();
+            return timer;
         }
 
-        public static void WhenShown<TForm>(Action<TForm> answer) where TForm : Form
+        public static System.Windows.Forms.Timer WhenShown<TForm>(Action<TForm> answer) where TForm : Form
         {
-            WhenShown(form => form is TForm, form => answer((TForm)form));
+            return WhenShown(form => form is TForm, form => answer((TForm)form));
         }
 
         /// <summary>
@@ -226,6 +233,13 @@ namespace ServiceTool.Tests
     public sealed class WindowFixture : IDisposable
     {
         public readonly string Port = Enumerable.Range(0, 10).Reverse().Select(n => "/dev/ttyUSB" + n).First(path => !File.Exists(path));
+
+        public WindowFixture()
+        {
+            // Mono's file dialog falls back to the desktop folder when the folder it remembers (a
+            // test's removed folder) is gone, and stops at a message box where there is none.
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.GetTempPath());
+        }
 
         public void Dispose()
         {

@@ -15,7 +15,7 @@ namespace ServiceTool.Tests
     /// <summary>
     /// The tool's window, as BelvoTec_Application joins it, against the device stand-in.
     /// </summary>
-    public class WindowTests : IClassFixture<WindowFixture>
+    public class WindowTests : IClassFixture<WindowFixture>, IDisposable
     {
         readonly WindowFixture _Fixture;
         readonly string _Folder = Path.Combine(Path.GetTempPath(), "window-" + Guid.NewGuid().ToString("N"));
@@ -24,6 +24,11 @@ namespace ServiceTool.Tests
         {
             _Fixture = fixture;
             Directory.CreateDirectory(_Folder);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_Folder, true); } catch { }
         }
 
         // ---------------------------------------------------------------- start and dialogs
@@ -454,6 +459,37 @@ namespace ServiceTool.Tests
                 {
                     next.Close();
                 }
+            });
+        }
+
+        [Fact]
+        public void LicenseAgreement_ShowsUntilAccepted_AcceptanceSavedOnClose()
+        {
+            Window.Run(_Fixture, window =>
+            {
+                window.Close();
+                Assert.True(File.Exists("SoftwareLicenseAgreement.rtf"));
+                BelvoTec.Properties.Settings.Default.Software_License_Accepted = false;
+                BelvoTec.Properties.Settings.Default.Save();
+                string agreement = null;
+                Window accepted = new Window(window.Port, dialog =>
+                {
+                    agreement = Window.Find<RichTextBox>(dialog, "richTextBox_SoftwareLicenseAgreement").Text;
+                    Window.Find<Button>(dialog, "button_ok").PerformClick();
+                });
+                Assert.Contains("Placeholder: the text of the software license agreement", agreement);
+                Assert.True(accepted.Form.Visible);
+                accepted.Close();
+                BelvoTec.Properties.Settings.Default.Reload();
+                Assert.True(BelvoTec.Properties.Settings.Default.Software_License_Accepted);
+                bool shownAgain = false;
+                Window next = new Window(window.Port, dialog =>
+                {
+                    shownAgain = true;
+                    Window.Find<Button>(dialog, "button_ok").PerformClick();
+                });
+                next.Close();
+                Assert.False(shownAgain);
             });
         }
 
