@@ -590,7 +590,7 @@ namespace ServiceTool.Tests
                 ushort crc = Allevex_Ctb_LibCrc.Calc_Crc16(ref image, (uint)image.Length);
                 DeviceLink.Until(() => link.Service().firmware_checksumCurrent == crc);
                 Assert.Equal(crc, link.Service().firmware_checksumStored);
-                Assert.EndsWith("succeeded", link.Notifications.GetNotifications().First(n => n.Contains("Uploading Firmware")));
+                Assert.EndsWith("succeeded", link.Notifications.GetNotifications().ToArray().First(n => n.Contains("Uploading Firmware")));
             }
         }
 
@@ -600,7 +600,8 @@ namespace ServiceTool.Tests
             using (DeviceLink link = new DeviceLink())
             {
                 link.Control.UploadFirmware(Path.Combine(link.Folder, "missing.bin"));
-                DeviceLink.Until(() => link.Notifications.GetNotifications().Any(n => n.Contains("failed (Could not read firmware file")));
+                // GetNotifications hands out the live list, which the control thread changes: search a copy
+                DeviceLink.Until(() => link.Notifications.GetNotifications().ToArray().Any(n => n.Contains("failed (Could not read firmware file")));
             }
         }
 
