@@ -1,6 +1,6 @@
 #!/bin/bash
 # Builds, starts the device stand-in at /dev/ttyUSB0 (arguments go to it, e.g. --speed 120) and
-# starts the service tool under Mono from its output folder, where its license agreement lies.
+# starts the service tool under Mono.
 set -euo pipefail
 cd "$(dirname "$0")"
 mkdir -p build
