@@ -28,7 +28,26 @@ namespace ServiceTool.Tests
             using (DeviceLink link = new DeviceLink())
             {
                 Assert.Equal(DeviceControlState.Connected, link.Control.GetControlState());
-                Assert.EndsWith("Device connected", link.Notifications.GetNotifications().Last());
+                List<string> shown = link.Notifications.GetNotifications();
+                link.Notifications.SetNotification("later");
+                Assert.EndsWith("Device connected", shown.Last());
+                // a port that does not open counts as closed
+                Allevex_Piq_Dio_DeviceInterface absent = new Allevex_Piq_Dio_DeviceInterface();
+                Assert.NotNull(absent.Open(Path.Combine(link.Folder, "absent"), null));
+                Assert.False(absent.IsOpen());
+            }
+        }
+
+        [Fact]
+        public void Unplugged_TheFailedWriteIsReportedAndDisconnects()
+        {
+            using (DeviceLink link = new DeviceLink())
+            {
+                link.Socat.Kill();
+                link.Socat.WaitForExit(2000);
+                link.Control.SetPulsesPerRevolution(500);
+                DeviceLink.Until(() => link.Control.GetControlState() == DeviceControlState.Disconnected);
+                Assert.Contains(link.Notifications.GetNotifications(), n => n.Contains("Setting Pulses-Per-Revolution") && n.EndsWith("failed (Could not write to serial port " + link.Port + ")"));
             }
         }
 
@@ -371,9 +390,12 @@ namespace ServiceTool.Tests
         {
             using (DeviceLink link = new DeviceLink())
             {
+                ulong before = link.Io.GetTotalTxCount();
                 link.Control.SetDeviceAttributes(AbzVoltage.Ttl, AbzWiring.SingleEnded, FaultVoltage.Htl, LoadInputCalibration.Automatic);
                 link.Control.SetDeviceAttributes(AbzVoltage.Undefined, AbzWiring.Differential, FaultVoltage.Undefined, LoadInputCalibration.Undefined);
                 ServiceData service = link.Service();
+                // each sends two payloads, all four attributes then the first three; then the service query
+                Assert.Equal(2 * (78ul + 74ul) + 62ul, link.Io.GetTotalTxCount() - before);
                 Assert.Equal(AbzVoltage.Ttl, service.encoder_abzVoltage);
                 Assert.Equal(AbzWiring.Differential, service.encoder_abzWiring);
                 Assert.Equal(FaultVoltage.Htl, service.encoder_faultVoltage);
@@ -590,7 +612,7 @@ namespace ServiceTool.Tests
                 ushort crc = Allevex_Ctb_LibCrc.Calc_Crc16(ref image, (uint)image.Length);
                 DeviceLink.Until(() => link.Service().firmware_checksumCurrent == crc);
                 Assert.Equal(crc, link.Service().firmware_checksumStored);
-                Assert.EndsWith("succeeded", link.Notifications.GetNotifications().ToArray().First(n => n.Contains("Uploading Firmware")));
+                Assert.EndsWith("succeeded", link.Notifications.GetNotifications().First(n => n.Contains("Uploading Firmware")));
             }
         }
 
@@ -600,8 +622,7 @@ namespace ServiceTool.Tests
             using (DeviceLink link = new DeviceLink())
             {
                 link.Control.UploadFirmware(Path.Combine(link.Folder, "missing.bin"));
-                // GetNotifications hands out the live list, which the control thread changes: search a copy
-                DeviceLink.Until(() => link.Notifications.GetNotifications().ToArray().Any(n => n.Contains("failed (Could not read firmware file")));
+                DeviceLink.Until(() => link.Notifications.GetNotifications().Any(n => n.Contains("failed (Could not read firmware file")));
             }
         }
 
@@ -666,10 +687,16 @@ namespace ServiceTool.Tests
                 other.Start();
                 other.Join();
                 link.Service();
-                link.Control.SetUniqueThreadAccess(false);
                 DeviceInformation info = null;
                 link.Data.GetDeviceInformation(ref info);
                 Assert.Equal(0, info.timestamp);
+                // another thread's Close still stops the control thread
+                link.Control.DisconnectDevice();
+                DeviceLink.Until(() => link.Control.GetControlState() == DeviceControlState.Disconnected);
+                Thread closer = new Thread(link.Control.Close);
+                closer.Start();
+                Assert.True(closer.Join(5000));
+                link.Control.SetUniqueThreadAccess(false);
             }
         }
 

@@ -15,7 +15,7 @@ namespace ServiceTool.Tests
     {
         public readonly string Folder = Path.Combine(Path.GetTempPath(), "encoder-" + Guid.NewGuid().ToString("N"));
         public readonly string Port;
-        Process _Socat;
+        public Process Socat;
         public Allevex_Piq_Dio_DeviceData Data = new Allevex_Piq_Dio_DeviceData(new NumberFormatInfo());
         public Allevex_Piq_Dio_DeviceIo Io;
         public Allevex_Piq_Dio_DeviceNotifications Notifications = new Allevex_Piq_Dio_DeviceNotifications();
@@ -25,7 +25,7 @@ namespace ServiceTool.Tests
         {
             Directory.CreateDirectory(Folder);
             Port = Path.Combine(Folder, "ttyENC");
-            _Socat = StartDevice(Port, deviceArguments);
+            Socat = StartDevice(Port, deviceArguments);
             Io = new Allevex_Piq_Dio_DeviceIo(Data);
             Control = new Allevex_Piq_Dio_DeviceControl(Io, Notifications);
             // The control thread's first pass only reports the disconnected state.
@@ -90,7 +90,7 @@ namespace ServiceTool.Tests
             }
             Control.Close();
             Io.Close();
-            try { _Socat.Kill(); _Socat.WaitForExit(2000); } catch { }
+            try { Socat.Kill(); Socat.WaitForExit(2000); } catch { }
             try { Directory.Delete(Folder, true); } catch { }
         }
     }

@@ -189,8 +189,9 @@ namespace DalreNex
             //Lock list of requests
             _DataAccessMutex.WaitOne();
 
-            // Requests from threads other than the lock owner are discarded, not deferred.
-            if (_ThreadLock == 0 || _ThreadLock == Thread.CurrentThread.ManagedThreadId)
+            // Requests from threads other than the lock owner are discarded, not deferred. Only
+            // StopThread is always taken, so Close ends the worker from any thread.
+            if (_ThreadLock == 0 || _ThreadLock == Thread.CurrentThread.ManagedThreadId || request == DeviceControlRequest.StopThread)
             {
                 //Create new element
                 DeviceControlRequestElement newElement = new DeviceControlRequestElement();
@@ -592,11 +593,12 @@ namespace DalreNex
                                     {
                                         // Attribute: Abz Voltage
                                         List<byte> deviceAttributes1ByteList = new List<byte>();
-                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)parameter["abzVoltage"]));
-                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)parameter["abzWiring"]));
-                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)parameter["faultVoltage"]));
-                                        List<byte> deviceAttributes2ByteList = deviceAttributes1ByteList;
-                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)parameter["loadInputCalibration"]));
+                                        // A null attribute is sent as 0 (Undefined) and leaves it as it is.
+                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)(parameter["abzVoltage"] ?? 0)));
+                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)(parameter["abzWiring"] ?? 0)));
+                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)(parameter["faultVoltage"] ?? 0)));
+                                        List<byte> deviceAttributes2ByteList = new List<byte>(deviceAttributes1ByteList);
+                                        deviceAttributes1ByteList.AddRange(BitConverter.GetBytes((int)(parameter["loadInputCalibration"] ?? 0)));
 
                                         _DeviceNotifications.SetNotification("Setting Device Attributes " + (info != null ? "(" + info + ")" : "") + " ... ");
                                         error = _DeviceIo.IssueCommonRequest(DeviceIoCommonRequest.SetDeviceAttributes, deviceAttributes1ByteList.ToArray());
@@ -749,7 +751,6 @@ namespace DalreNex
 
                                         _DeviceNotifications.SetNotification("Clearing errors " + (info != null ? "(" + info + ")" : "") + " ... ");
                                         error = _DeviceIo.IssueCommonRequest(DeviceIoCommonRequest.ClearError, errorCodeBytes);
-                                        if (error != null) _DeviceNotifications.AppendNotification("Clearing error failed (" + error + ")");
                                         if (error != null) _DeviceNotifications.AppendNotification("failed (" + error + ")");
                                         else _DeviceNotifications.AppendNotification("succeeded");
                                         break;

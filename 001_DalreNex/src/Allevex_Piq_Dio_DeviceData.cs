@@ -1480,8 +1480,8 @@ namespace DalreNex
 				string.Format(_Nfi, "{0:+0.00;-0.00}", (short)(eventParameter & 65535u) / 100d) + " mA" +
 				((eventParameter & 1u) != 0u ? ", OPEN" : "") +
 				((eventParameter & 2u) != 0u ? ", SHORT" : "") +
-				((eventParameter & 4u) == 1u ? ", ANOMALY" : "") +
-				((eventParameter & 4u) == 1u ? ", ASYMMETRY" : "");
+				((eventParameter & 4u) != 0u ? ", ANOMALY" : "") +
+				((eventParameter & 8u) != 0u ? ", ASYMMETRY" : "");
 		}
 
 		public void SetConsoleText(uint systemTime_Ms, string text)

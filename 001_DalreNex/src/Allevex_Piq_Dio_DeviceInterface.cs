@@ -44,6 +44,8 @@ namespace DalreNex
             }
             catch
             {
+                // The port that failed to open is released, so IsOpen reports it closed.
+                this.Close();
                 errText = "Could not open serial port " + portName;
             }
 
@@ -68,14 +70,16 @@ namespace DalreNex
         private void sp_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
             // The receive thread calls this rather than the UI thread, so the callback also runs
-            // there and must marshal any form updates itself.
-            if (_SerialPort.BytesToRead > 0)
+            // there and must marshal any form updates itself. It reads the port it was started
+            // for, never one that Close has cleared or a later Open has put in the field.
+            System.IO.Ports.SerialPort serialPort = (System.IO.Ports.SerialPort)sender;
+            if (serialPort.BytesToRead > 0)
             {
                 // read data 
-                byte[] bs = new byte[_SerialPort.BytesToRead];
+                byte[] bs = new byte[serialPort.BytesToRead];
                 // Read can return fewer bytes than requested, so only bytesRead bytes of bs are
                 // valid.
-                int bytesRead = _SerialPort.Read(bs, 0, bs.Length);
+                int bytesRead = serialPort.Read(bs, 0, bs.Length);
                 if (bytesRead > 0)
                 {
                     _Cb_ReceiveDataFromDevice(ref bs, (uint)bytesRead);
@@ -96,6 +100,7 @@ namespace DalreNex
                 {
                     // Close port and outer mechanism will try to re-open it
                     this.Close();
+                    errText = "Could not write to serial port " + _PortName;
                 }
             }
             return errText;

@@ -366,7 +366,7 @@ namespace DalreNex
                 // wrong bytes on the line.
                 indexMessageBody                                                                                                        += sizeof( TS_PIQ_MESSAGE_END ) ;
 
-                    SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
+                    err                                 = SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
                 }
             }
             }
@@ -415,7 +415,7 @@ namespace DalreNex
                                     messageEnd->crc                                                                                         = Allevex_Ctb_LibCrc.Calc_Crc16( ref messageBody, (uint)indexMessageBody ) ;           // Ohne CRC-Wort berechnen !
                 indexMessageBody                                                                                                            += sizeof( TS_PIQ_MESSAGE_END ) ;
 
-                    SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
+                    err                                 = SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
                 }
             }
             }
@@ -477,7 +477,7 @@ namespace DalreNex
                                     messageEnd->crc                                                                                         = Allevex_Ctb_LibCrc.Calc_Crc16( ref messageBody, (uint)indexMessageBody ) ;           // Ohne CRC-Wort berechnen !
                 indexMessageBody                                                                                                            += sizeof( TS_PIQ_MESSAGE_END ) ;
 
-                    SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
+                    err                                 = SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
                 }
             }
             }
@@ -524,7 +524,7 @@ namespace DalreNex
                                     messageEnd->crc                                                                                         = Allevex_Ctb_LibCrc.Calc_Crc16( ref messageBody, (uint)indexMessageBody ) ;           // Ohne CRC-Wort berechnen !
                 indexMessageBody                                                                                                            += sizeof( TS_PIQ_MESSAGE_END ) ;
 
-                    SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
+                    err                                 = SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
                 }
             }
             }
@@ -628,7 +628,7 @@ namespace DalreNex
                                     messageEnd->crc                                                                                         = Allevex_Ctb_LibCrc.Calc_Crc16( ref messageBody, (uint)indexMessageBody ) ;           // Ohne CRC-Wort berechnen !
                 indexMessageBody                                                                                                            += sizeof( TS_PIQ_MESSAGE_END ) ;
 
-                    SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
+                    err                                 = SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
                 }
             }
             }
@@ -696,7 +696,7 @@ namespace DalreNex
                                     messageEnd->crc                                                                                    = Allevex_Ctb_LibCrc.Calc_Crc16( ref messageBody, (uint)indexMessageBody ) ; // Ohne CRC-Wort berechnen !
                 indexMessageBody                                                                                                       += sizeof( TS_PIQ_MESSAGE_END ) ;
 
-                    SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
+                    err                                 = SendMessageToDevice( ref messageBody, (uint)messageBody.Length ) ;
                 }
             }
             }
@@ -763,7 +763,7 @@ namespace DalreNex
 
                 // One frame produces two Tx history entries: this call records the frame's byte
                 // count, and the following line records a 0.
-                SendDataToDevice( ref headedMessage, (uint)headedMessage.Length ) ;
+                err                         = SendDataToDevice( ref headedMessage, (uint)headedMessage.Length ) ;
                 AddDeviceTxEvent( 0 ) ;
             }
             else
@@ -778,12 +778,14 @@ namespace DalreNex
         /// <summary>
         /// Lowest send layer: writes the bytes, adds them to the Tx total and records the byte
         /// count in the Tx history. It does not check the open state; its only caller does that.
+        /// Returns null once written, or the error text of a failed write.
         /// </summary>
-        private void SendDataToDevice( ref byte[] data, uint length )
+        private string SendDataToDevice( ref byte[] data, uint length )
         {
-            _SerialInterface.Write( ref data, (int)length ) ;
+        string      err         = _SerialInterface.Write( ref data, (int)length ) ;
             _TxTotalCount                       += length ;
             AddDeviceTxEvent( (int)length ) ;
+            return( err ) ;
         }
 
 
@@ -872,15 +874,14 @@ namespace DalreNex
                                 // the header storage is then overwritten from position 0.
                                 if( _RxData_DataReceptionIndex == 1 )
                                 {
-                                    // After a mismatch the current byte itself is not tried again
-                                    // as the first sync byte. For example, 5A 5A A5 5A A5 loses
-                                    // the first 5A, and then the second 5A is taken as the start
-                                    // of the sync sequence.
+                                    // A mismatch further on tries the current byte again as the
+                                    // first sync byte. For example, 5A 5A A5 5A A5 drops the first
+                                    // 5A and takes the second as the start of the sync sequence.
                                     if( x != 0x5A ) _RxData_DataReceptionIndex = 0 ;
                                 }
                                 else if( _RxData_DataReceptionIndex == 2 )
                                 {
-                                    if( x != 0xA5 ) _RxData_DataReceptionIndex = 0 ;
+                                    if( x != 0xA5 ) _RxData_DataReceptionIndex = (ushort)(( x == 0x5A ) ? 1 : 0 ) ;
                                 }
                                 else if( _RxData_DataReceptionIndex == 3 )
                                 {
@@ -888,7 +889,7 @@ namespace DalreNex
                                 }
                                 else if( _RxData_DataReceptionIndex == 4 )
                                 {
-                                    if( x != 0xA5 ) _RxData_DataReceptionIndex = 0 ;
+                                    if( x != 0xA5 ) _RxData_DataReceptionIndex = (ushort)(( x == 0x5A ) ? 1 : 0 ) ;
                                 }
 
                                 else if( _RxData_DataReceptionIndex == 6 )

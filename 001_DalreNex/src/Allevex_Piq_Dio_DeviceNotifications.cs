@@ -22,7 +22,7 @@ namespace DalreNex
             _DataAccessMutex.WaitOne();
 
             // prepend a timestamp
-            String sGetFrom = DateTime.Now.ToString("hh:mm:ss.fff") + " " + notification;
+            String sGetFrom = DateTime.Now.ToString("HH:mm:ss.fff") + " " + notification;
             _Notifications.Add(sGetFrom);     // add it for notification            
             // remove the oldest notifications that exceed 100
             while (_Notifications.Count() > 100) _Notifications.RemoveAt(0);  // remove the oldest
@@ -45,12 +45,12 @@ namespace DalreNex
         }
 
 
-        // get notifications - same list, so you can refer to it during updates
+        // get notifications - a copy taken under the lock, so you can read it during updates
         public List<String> GetNotifications()  
         {   _DataAccessMutex.WaitOne();
-            // Returns the live list, not a copy, so callers read it outside the lock while other
-            // threads add, trim or clear it.
-            List<String> _getNotifications = _Notifications;
+            // Returns a copy, so callers read it outside the lock while other threads add, trim or
+            // clear the list.
+            List<String> _getNotifications = new List<String>(_Notifications);
             _DataAccessMutex.ReleaseMutex();
             return _getNotifications;
         }
