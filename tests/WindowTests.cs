@@ -384,8 +384,9 @@ namespace ServiceTool.Tests
                 window.Click("button_TabMiscellaneous_CreateReport");
                 string report = File.ReadAllText(file);
                 XmlDocument xml = new XmlDocument();
-                xml.LoadXml(report);
+                xml.Load(file);
                 Assert.Equal(6, xml.GetElementsByTagName("Worksheet").Count);
+                Assert.Contains("+25.3 °C", xml.DocumentElement.InnerText);
                 Assert.Contains("SE-1024-HTL", report);
                 Assert.Contains("CABLE FAULT A+ =&gt; +12.00 kHz", report);
                 Assert.Contains("[" + Configuration() + "]", report);

@@ -156,6 +156,10 @@ namespace BelvoTec
           graphics.FillRectangle( brushRxErrBg, eventTick - deviceIoEvent.tickEvent, indicatorYOffsetRx, 3, indicatorYOffsetTx );
         }
       }
+      brushRxOkBg.Dispose();
+      brushRxErrBg.Dispose();
+      brushTxOkBg.Dispose();
+      brushTxErrBg.Dispose();
     }
 
     /// <summary>
@@ -604,30 +608,30 @@ namespace BelvoTec
             ushort systemVoltage_mV      = serviceData.encoder_abzVoltage == Allevex_Piq_Dio_DeviceData.AbzVoltage.Htl ? serviceData.system_voltage_mV : (ushort) 5000;
             // Each resistance is voltage * 100 / current. For example, 5000 mV with a reading of
             // 250 gives 2000 Ω. A zero reading leaves the value at 0, which avoids division by
-            // zero.
+            // zero, and a resistance above 65535 Ω is shown as 65535 Ω.
             if (serviceData.cable_currentSignal_A_hma > 0)
             {
-              cableResistorA_Ohm = (ushort) ( systemVoltage_mV * 100d / serviceData.cable_currentSignal_A_hma );
+              cableResistorA_Ohm = (ushort) Math.Min( ushort.MaxValue, systemVoltage_mV * 100d / serviceData.cable_currentSignal_A_hma );
             }
             if (serviceData.cable_currentSignal_ANot_hma > 0)
             {
-              cableResistorANot_Ohm = (ushort) ( systemVoltage_mV * 100d / serviceData.cable_currentSignal_ANot_hma );
+              cableResistorANot_Ohm = (ushort) Math.Min( ushort.MaxValue, systemVoltage_mV * 100d / serviceData.cable_currentSignal_ANot_hma );
             }
             if (serviceData.cable_currentSignal_B_hma > 0)
             {
-              cableResistorB_Ohm = (ushort) ( systemVoltage_mV * 100d / serviceData.cable_currentSignal_B_hma );
+              cableResistorB_Ohm = (ushort) Math.Min( ushort.MaxValue, systemVoltage_mV * 100d / serviceData.cable_currentSignal_B_hma );
             }
             if (serviceData.cable_currentSignal_BNot_hma > 0)
             {
-              cableResistorBNot_Ohm = (ushort) ( systemVoltage_mV * 100d / serviceData.cable_currentSignal_BNot_hma );
+              cableResistorBNot_Ohm = (ushort) Math.Min( ushort.MaxValue, systemVoltage_mV * 100d / serviceData.cable_currentSignal_BNot_hma );
             }
             if (serviceData.cable_currentSignal_Z_hma > 0)
             {
-              cableResistorZ_Ohm = (ushort) ( systemVoltage_mV * 100d / serviceData.cable_currentSignal_Z_hma );
+              cableResistorZ_Ohm = (ushort) Math.Min( ushort.MaxValue, systemVoltage_mV * 100d / serviceData.cable_currentSignal_Z_hma );
             }
             if (serviceData.cable_currentSignal_ZNot_hma > 0)
             {
-              cableResistorZNot_Ohm = (ushort) ( systemVoltage_mV * 100d / serviceData.cable_currentSignal_ZNot_hma );
+              cableResistorZNot_Ohm = (ushort) Math.Min( ushort.MaxValue, systemVoltage_mV * 100d / serviceData.cable_currentSignal_ZNot_hma );
             }
             Allevex_Piq_St_FaultMonitorConfigurationForm faultMonitorConfigurationForm = new Allevex_Piq_St_FaultMonitorConfigurationForm(                         serviceData.encoder_loadInputCalibration,
                                                                                                                                                                   serviceData.encoder_loadInputResistance_ohm,
@@ -676,7 +680,7 @@ namespace BelvoTec
     private void tabControl_MainForm_DrawItem(object sender, DrawItemEventArgs e)
     {
       TabPage page = tabControl_MainForm.TabPages[e.Index];
-      e.Graphics.FillRectangle( new SolidBrush( page.BackColor ), e.Bounds );
+      using( SolidBrush backBrush = new SolidBrush( page.BackColor ) ) e.Graphics.FillRectangle( backBrush, e.Bounds );
       Rectangle paddedBounds = e.Bounds;
       int yOffset = ( e.State == DrawItemState.Selected ) ? -2 : 1;
       paddedBounds.Offset( 1, yOffset );

@@ -39,6 +39,8 @@ namespace BelvoTec
             // taking the smaller ratio, e.g. a 300x600 box and a 400x500 frame give min(0.75, 1.2)
             // = 0.75.
             double _zoomFactor = Math.Min( (double) senderBox.DisplayRectangle.Width / TorrobexLogoFrame.Width, (double) senderBox.DisplayRectangle.Height / TorrobexLogoFrame.Height );
+            // Every resource access makes a new bitmap, so each one is disposed after its last use.
+            TorrobexLogoFrame.Dispose();
 
             //  Draw TORROBEX box.
             var TorrobexLogo = Properties.Resources.Allevex_Piq_St_Logo_Torrobex;
@@ -59,6 +61,7 @@ namespace BelvoTec
             // right or bottom side.
             var _area_torrobex_image = new Rectangle( _area_torrobex_frame.X + _area_torrobex_frame.Width / 2 - _area_torrobex.Width / 2, _area_torrobex_frame.Y + _area_torrobex_frame.Height / 2 - _area_torrobex.Height / 2, _area_torrobex.Width, _area_torrobex.Height );
             e.Graphics.DrawImage( TorrobexLogo, _area_torrobex_image );
+            TorrobexLogo.Dispose();
 
 
             //  Draw ENCODER box.
@@ -76,11 +79,14 @@ namespace BelvoTec
             e.Graphics.DrawRectangle( Pen_View_Frame_Border_Dark, Rectangle.Inflate( _area_encoder_frame, -2, -2 ) );
             e.Graphics.DrawRectangle( Pen_View_Frame_Border_Dark, Rectangle.Inflate( _area_encoder_frame, -3, -3 ) );
             e.Graphics.DrawRectangle( Pen_View_Frame_Border_Light, Rectangle.Inflate( _area_encoder_frame, -4, -4 ) );
+            Pen_View_Frame_Border_Dark.Dispose();
+            Pen_View_Frame_Border_Light.Dispose();
             var _area_encoder = new Rectangle( 0, 0, (int) ( _zoomFactor * EncoderLogo.Width ), (int) ( _zoomFactor * EncoderLogo.Height ) );
             // Centred horizontally but pinned 5 px below the top, matching the margin reserved in
             // the zoom.
             var _area_encoder_image = new Rectangle( _area_encoder_frame.X + _area_encoder_frame.Width / 2 - _area_encoder.Width / 2, _area_encoder_frame.Y + 5, _area_encoder.Width, _area_encoder.Height );
             e.Graphics.DrawImage( EncoderLogo, _area_encoder_image );
+            EncoderLogo.Dispose();
 
 
             // Maps a centre point (X, Y) and size (W, H) from unscaled image pixels to a screen
@@ -97,24 +103,26 @@ namespace BelvoTec
             };
 
             // Gray is kept for every state not listed below, since the switch has no default. The
-            // rectangle is sized from the gray image and reused for whichever colour replaces it.
+            // rectangle is sized from the gray image and reused for whichever colour replaces it;
+            // a replaced gray image is disposed first.
             var ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Gray;
             var _area_led__coupling_slip_fault =
                 CalculateLedPosition( 151, 056, ImageLedCouplingSlipFault.Width, ImageLedCouplingSlipFault.Height );
             switch ( _CouplingSlipFaultLedState )
             {
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
-                    ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
+                    ImageLedCouplingSlipFault.Dispose(); ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
-                    ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
+                    ImageLedCouplingSlipFault.Dispose(); ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
-                    ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
+                    ImageLedCouplingSlipFault.Dispose(); ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
-                    ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
+                    ImageLedCouplingSlipFault.Dispose(); ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
-                    ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
+                    ImageLedCouplingSlipFault.Dispose(); ImageLedCouplingSlipFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
             }
             e.Graphics.DrawImage( ImageLedCouplingSlipFault, _area_led__coupling_slip_fault );
+            ImageLedCouplingSlipFault.Dispose();
 
             var ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Gray;
             var _area_led__cable_fault =
@@ -122,17 +130,18 @@ namespace BelvoTec
             switch ( _CableFaultLedState )
             {
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
-                    ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
+                    ImageLedCableFault.Dispose(); ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
-                    ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
+                    ImageLedCableFault.Dispose(); ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
-                    ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
+                    ImageLedCableFault.Dispose(); ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
-                    ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
+                    ImageLedCableFault.Dispose(); ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
-                    ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
+                    ImageLedCableFault.Dispose(); ImageLedCableFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
             }
             e.Graphics.DrawImage( ImageLedCableFault, _area_led__cable_fault );
+            ImageLedCableFault.Dispose();
 
             var ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Gray;
             var _area_led__electronic_fault =
@@ -140,17 +149,18 @@ namespace BelvoTec
             switch ( _ElectronicFaultLedState )
             {
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
-                    ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
+                    ImageLedElectronicFault.Dispose(); ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
-                    ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
+                    ImageLedElectronicFault.Dispose(); ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
-                    ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
+                    ImageLedElectronicFault.Dispose(); ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
-                    ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
+                    ImageLedElectronicFault.Dispose(); ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
-                    ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
+                    ImageLedElectronicFault.Dispose(); ImageLedElectronicFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
             }
             e.Graphics.DrawImage( ImageLedElectronicFault, _area_led__electronic_fault );
+            ImageLedElectronicFault.Dispose();
 
             var ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Gray;
             var _area_led_temperature_fault =
@@ -158,17 +168,18 @@ namespace BelvoTec
             switch ( _TemperatureFaultLedState )
             {
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.On:
-                    ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
+                    ImageLedTemperatureFault.Dispose(); ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_White; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Ok:
-                    ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
+                    ImageLedTemperatureFault.Dispose(); ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Green; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Warning:
-                    ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
+                    ImageLedTemperatureFault.Dispose(); ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Yellow; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Failure:
-                    ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
+                    ImageLedTemperatureFault.Dispose(); ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Red; break;
                 case DalreNex.Allevex_Piq_Dio_DeviceData.LedStates.Recovered:
-                    ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
+                    ImageLedTemperatureFault.Dispose(); ImageLedTemperatureFault = Properties.Resources.Allevex_Piq_St_Logo_Led_Blue; break;
             }
             e.Graphics.DrawImage( ImageLedTemperatureFault, _area_led_temperature_fault );
+            ImageLedTemperatureFault.Dispose();
 
             // Every lamp-independent state other than Failure or Operational falls through to the
             // disconnected image. Each branch sizes its rectangle from its own image at the same
@@ -179,6 +190,7 @@ namespace BelvoTec
                 var _area_signal_box =
                     CalculateLedPosition( 152, 498, ImageSignalBoxAlarm.Width, ImageSignalBoxAlarm.Height );
                 e.Graphics.DrawImage( ImageSignalBoxAlarm, _area_signal_box );
+                ImageSignalBoxAlarm.Dispose();
             }
             else if ( _AlarmSignalState == DalreNex.Allevex_Piq_Dio_DeviceData.SignalStates.Operational )
             {
@@ -186,6 +198,7 @@ namespace BelvoTec
                 var _area_signal_box =
                     CalculateLedPosition( 152, 498, ImageSignalBoxOk.Width, ImageSignalBoxOk.Height );
                 e.Graphics.DrawImage( ImageSignalBoxOk, _area_signal_box );
+                ImageSignalBoxOk.Dispose();
             }
             else
             {
@@ -193,6 +206,7 @@ namespace BelvoTec
                 var _area_signal_box =
                     CalculateLedPosition( 152, 498, ImageSignalBoxDisabled.Width, ImageSignalBoxDisabled.Height );
                 e.Graphics.DrawImage( ImageSignalBoxDisabled, _area_signal_box );
+                ImageSignalBoxDisabled.Dispose();
             }
         }
 

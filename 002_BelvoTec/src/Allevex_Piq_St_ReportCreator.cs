@@ -32,7 +32,7 @@ namespace BelvoTec
     /// </summary>
     private void WriteExcelFileHeader(ref System.Xml.XmlTextWriter xmlTextWriter)
     {
-      xmlTextWriter.WriteProcessingInstruction("xml", "version=\"1.0\" encoding=\"us-ascii\"");
+      xmlTextWriter.WriteProcessingInstruction("xml", "version=\"1.0\" encoding=\"utf-8\"");
       xmlTextWriter.WriteProcessingInstruction("mso-application", "progid=\"Excel.Sheet\"");
       xmlTextWriter.WriteStartElement("Workbook");
       xmlTextWriter.WriteAttributeString("xmlns", "urn:schemas-microsoft-com:office:spreadsheet");

@@ -197,6 +197,7 @@ namespace BelvoTec
 
                                     faultWarningAvailable = true;
                                     faultWarningEnabled = true;
+                                    faultWarningActive = true;
                                     atLeastOneFaultWarning = true;
                                 }
                                 else if ((serviceData.system_warningInactiveMask & (1 << faultIndex)) != 0)
@@ -214,8 +215,11 @@ namespace BelvoTec
                                     annuncuatorBackColor = _Annunciator_BackColorOk;
                                     annuncuatorForeColor = _Annunciator_ForeColorOk;
 
+                                    // Warning rows count as active like error rows, so a group
+                                    // of warnings can reach OK or WARNING.
                                     faultWarningAvailable = true;
                                     faultWarningEnabled = true;
+                                    faultWarningActive = true;
                                 }
                             }
 

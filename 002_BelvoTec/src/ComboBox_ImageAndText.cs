@@ -78,7 +78,7 @@ namespace BelvoTec
 			{
 			// The background is filled first so the unselected state leaves no trace of an earlier
 			// highlight.
-			e.Graphics.FillRectangle( new SolidBrush(_BackColor) , e.Bounds );
+			using( SolidBrush backBrush = new SolidBrush(_BackColor) ) e.Graphics.FillRectangle( backBrush , e.Bounds );
 
 			if ( e.Index >= 0 && e.Index < this.Items.Count )
 				{
@@ -104,7 +104,7 @@ namespace BelvoTec
 					{
 					// The selection is shown as a 3 px frame inset from the bounds rather than a
 					// filled highlight, so the background colour stays unchanged.
-					e.Graphics.DrawRectangle( new Pen(Color.FromKnownColor(KnownColor.Highlight),3.0F) , e.Bounds.Left+3 , e.Bounds.Top+3 , e.Bounds.Width-7 , e.Bounds.Height-7 );
+					using( Pen highlightPen = new Pen(Color.FromKnownColor(KnownColor.Highlight),3.0F) ) e.Graphics.DrawRectangle( highlightPen , e.Bounds.Left+3 , e.Bounds.Top+3 , e.Bounds.Width-7 , e.Bounds.Height-7 );
 					}
 
 				return;

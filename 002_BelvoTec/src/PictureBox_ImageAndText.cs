@@ -37,9 +37,9 @@ namespace BelvoTec
 
 		protected override void OnPaint(PaintEventArgs e)
 			{
-			// Painting is clipped to ClipRectangle, so during a partial repaint the dash is
-			// centred in that rectangle rather than in the whole control.
-			e.Graphics.FillRectangle( new SolidBrush(_BackColor) , e.ClipRectangle );
+			// Painting is clipped to ClipRectangle; the dash is centred in the whole control, so a
+			// partial repaint redraws the part of it that lies in that rectangle.
+			using( SolidBrush backBrush = new SolidBrush(_BackColor) ) e.Graphics.FillRectangle( backBrush , e.ClipRectangle );
 
 			if ( this.Enabled && _Image != null && _Text != null )
 				{
@@ -67,7 +67,7 @@ namespace BelvoTec
 					stringFormat.Alignment = StringAlignment.Center;
 					stringFormat.LineAlignment = StringAlignment.Center;
 					e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
-					e.Graphics.DrawString( "-" , _Font , Brushes.DarkSlateGray , (RectangleF)e.ClipRectangle , stringFormat );
+					e.Graphics.DrawString( "-" , _Font , Brushes.DarkSlateGray , (RectangleF)this.ClientRectangle , stringFormat );
 					}
 				}
 			}
