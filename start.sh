@@ -11,5 +11,5 @@ DEVICE=$!
 trap 'kill $DEVICE 2>/dev/null' EXIT
 while [ ! -e /dev/ttyUSB0 ]; do sleep 0.1; done
 SHIM="$PWD/build/serial_shim.so"
-cd 002_BelvoTec/bin/Debug/net48
+cd BelvoTec/bin/Debug/net48
 LD_PRELOAD="$SHIM" MONO_IOMAP=all mono BelvoTec.exe
