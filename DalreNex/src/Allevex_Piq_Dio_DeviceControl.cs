@@ -36,9 +36,7 @@ namespace DalreNex
         /// </summary>
         internal struct DeviceControlRequestElement
         {
-            [DebuggerBrowsable(DebuggerBrowsableState.Never)]
-            DeviceControlRequest _request;
-            internal DeviceControlRequest request { get { return _request; } set { _request = value; } }
+            internal DeviceControlRequest request { get; set; }
             internal Hashtable parameter;
             internal string info;
         }
@@ -478,38 +476,38 @@ namespace DalreNex
                                         // SetMonitorSettings stores. Unboxing only succeeds with
                                         // the exact type, so a ushort stored where uint is read
                                         // throws.
-                                        uint errorDisabled_mask = (uint)parameter["errorDisabledMask"];
+                                        uint errorDisabledMask = (uint)parameter["errorDisabledMask"];
                                         ushort durationFaultRecoveredState_min = (ushort)parameter["durationFaultRecoveredState_min"];
 
                                         ushort durationCouplingSlipFault_sec = (ushort)parameter["durationCouplingSlipFault_sec"];
-                                        ushort durationCableFault_rot = (ushort)parameter["durationCableFault_rot"];
-                                        Int16 lowerPcbOverTemperatureErrorLimit_degC = (Int16)parameter["lowerPcbTemperatureErrorLimit_degC"];
-                                        Int16 upperPcbOverTemperatureErrorLimit_degC = (Int16)parameter["upperPcbTemperatureErrorLimit_degC"];
-                                        Int16 lowerPcbOverTemperatureWarningLimit_degC = (Int16)parameter["lowerPcbTemperatureWarningLimit_degC"];
-                                        Int16 upperPcbOverTemperatureWarningLimit_degC = (Int16)parameter["upperPcbTemperatureWarningLimit_degC"];
-                                        ushort pcbTemperatureRecoveredHysteresis_degC = (ushort)parameter["hysteresisPcbTemperatureRecovery_degC"];
+                                        ushort durationCableFault_sec = (ushort)parameter["durationCableFault_sec"];
+                                        Int16 lowerPcbTemperatureErrorLimit_degC = (Int16)parameter["lowerPcbTemperatureErrorLimit_degC"];
+                                        Int16 upperPcbTemperatureErrorLimit_degC = (Int16)parameter["upperPcbTemperatureErrorLimit_degC"];
+                                        Int16 lowerPcbTemperatureWarningLimit_degC = (Int16)parameter["lowerPcbTemperatureWarningLimit_degC"];
+                                        Int16 upperPcbTemperatureWarningLimit_degC = (Int16)parameter["upperPcbTemperatureWarningLimit_degC"];
+                                        ushort hysteresisPcbTemperatureRecovery_degC = (ushort)parameter["hysteresisPcbTemperatureRecovery_degC"];
                                         ushort durationEncoderFault_sec = (ushort)parameter["durationEncoderFault_sec"];
 
-                                        ushort slipDetectionCycleMonitorLength_rot = (ushort)parameter["slipDetectionCycleMonitorLength"];
-                                        ushort slipDetectionCycleWarningThreshold_rot = (ushort)parameter["slipDetectionCycleMonitorThreshold"];
+                                        ushort slipDetectionCycleMonitorLength = (ushort)parameter["slipDetectionCycleMonitorLength"];
+                                        ushort slipDetectionCycleMonitorThreshold = (ushort)parameter["slipDetectionCycleMonitorThreshold"];
                                         ushort slipDetectionSpeedChangeFactor_prcnt = (ushort)parameter["slipDetectionSpeedChangeFactor_prcnt"];
                                         ushort slipDetectionSpeedChangePeriod_ms = (ushort)parameter["slipDetectionSpeedChangePeriod_ms"];
                                         ushort slipDetectionPeakDeterminationPeriod_ms = (ushort)parameter["slipDetectionPeakDeterminationPeriod_ms"];
                                         ushort slipDetectionLowerSpeedLimit_rpm = (ushort)parameter["slipDetectionLowerSpeedLimit_rpm"];
 
-                                        ushort cableFaultDetectionCycleMonitorLength_rot = (ushort)parameter["cableFaultDetectionCycleMonitorLength"];
-                                        ushort cableFaultDetectionCycleWarningThreshold_rot = (ushort)parameter["cableFaultDetectionCycleMonitorThreshold"];
+                                        ushort cableFaultDetectionCycleMonitorLength = (ushort)parameter["cableFaultDetectionCycleMonitorLength"];
+                                        ushort cableFaultDetectionCycleMonitorThreshold = (ushort)parameter["cableFaultDetectionCycleMonitorThreshold"];
                                         ushort cableFaultDetectionLineDriverMaxCurrent_hmA = (ushort)parameter["cableFaultDetectionLineDriverMaxCurrent_hmA"];
                                         ushort cableFaultDetectionFaultSensitivityFactor_prcnt = (ushort)parameter["cableFaultDetectionFaultSensitivityFactor_prcnt"];
 
-                                        uint warningDisabled_mask = (uint)parameter["warningDisabledMask"];
+                                        uint warningDisabledMask = (uint)parameter["warningDisabledMask"];
                                         ushort upperCircularSpeedErrorLimit_rpm = (ushort)parameter["upperCircularSpeedErrorLimit_rpm"];
 
                                         ushort lowCurrentSensingResistor_mOhm = (ushort)parameter["lowCurrentSensingResistor_mOhm"];
                                         ushort highCurrentSensingResistor_mOhm = (ushort)parameter["highCurrentSensingResistor_mOhm"];
 
                                         _DeviceNotifications.SetNotification("Setting monitor settings ... ");
-                                        error = _DeviceIo.SetMonitorSettings(errorDisabled_mask, durationFaultRecoveredState_min, durationCouplingSlipFault_sec, durationCableFault_rot, lowerPcbOverTemperatureErrorLimit_degC, upperPcbOverTemperatureErrorLimit_degC, lowerPcbOverTemperatureWarningLimit_degC, upperPcbOverTemperatureWarningLimit_degC, pcbTemperatureRecoveredHysteresis_degC, durationEncoderFault_sec, slipDetectionCycleMonitorLength_rot, slipDetectionCycleWarningThreshold_rot, slipDetectionSpeedChangeFactor_prcnt, slipDetectionSpeedChangePeriod_ms, slipDetectionPeakDeterminationPeriod_ms, slipDetectionLowerSpeedLimit_rpm, cableFaultDetectionCycleMonitorLength_rot, cableFaultDetectionCycleWarningThreshold_rot, cableFaultDetectionLineDriverMaxCurrent_hmA, cableFaultDetectionFaultSensitivityFactor_prcnt, warningDisabled_mask, upperCircularSpeedErrorLimit_rpm, lowCurrentSensingResistor_mOhm, highCurrentSensingResistor_mOhm);
+                                        error = _DeviceIo.SetMonitorSettings(errorDisabledMask, durationFaultRecoveredState_min, durationCouplingSlipFault_sec, durationCableFault_sec, lowerPcbTemperatureErrorLimit_degC, upperPcbTemperatureErrorLimit_degC, lowerPcbTemperatureWarningLimit_degC, upperPcbTemperatureWarningLimit_degC, hysteresisPcbTemperatureRecovery_degC, durationEncoderFault_sec, slipDetectionCycleMonitorLength, slipDetectionCycleMonitorThreshold, slipDetectionSpeedChangeFactor_prcnt, slipDetectionSpeedChangePeriod_ms, slipDetectionPeakDeterminationPeriod_ms, slipDetectionLowerSpeedLimit_rpm, cableFaultDetectionCycleMonitorLength, cableFaultDetectionCycleMonitorThreshold, cableFaultDetectionLineDriverMaxCurrent_hmA, cableFaultDetectionFaultSensitivityFactor_prcnt, warningDisabledMask, upperCircularSpeedErrorLimit_rpm, lowCurrentSensingResistor_mOhm, highCurrentSensingResistor_mOhm);
                                         if (error != null) _DeviceNotifications.AppendNotification("failed (" + error + ")");
                                         else _DeviceNotifications.AppendNotification("succeeded");
                                         break;
@@ -817,9 +815,9 @@ namespace DalreNex
                                         // Duration in seconds as 2 bytes. No notification is
                                         // raised for this command or for the other test commands
                                         // below.
-                                        byte[] testTimeMsBytes = BitConverter.GetBytes((UInt16)parameter["durationSec"]);
+                                        byte[] durationSecBytes = BitConverter.GetBytes((UInt16)parameter["durationSec"]);
 
-                                        error = _DeviceIo.IssueCommonRequest(DeviceIoCommonRequest.StartFactoryTest, testTimeMsBytes);
+                                        error = _DeviceIo.IssueCommonRequest(DeviceIoCommonRequest.StartFactoryTest, durationSecBytes);
                                         break;
                                     }
                                     case DeviceControlRequest.StopFactoryTest:
@@ -1196,7 +1194,7 @@ namespace DalreNex
             uint errorDisabledMask,
             ushort durationFaultRecoveredState_min,
             ushort durationCouplingSlipFault_sec,
-            ushort durationCableFault_rot,
+            ushort durationCableFault_sec,
 
             Int16 lowerPcbTemperatureErrorLimit_degC,
             Int16 upperPcbTemperatureErrorLimit_degC,
@@ -1229,7 +1227,7 @@ namespace DalreNex
             parameter.Add("errorDisabledMask", errorDisabledMask);
             parameter.Add("durationFaultRecoveredState_min", durationFaultRecoveredState_min);
             parameter.Add("durationCouplingSlipFault_sec", durationCouplingSlipFault_sec);
-            parameter.Add("durationCableFault_rot", durationCableFault_rot);
+            parameter.Add("durationCableFault_sec", durationCableFault_sec);
 
             parameter.Add("lowerPcbTemperatureErrorLimit_degC", lowerPcbTemperatureErrorLimit_degC);
             parameter.Add("upperPcbTemperatureErrorLimit_degC", upperPcbTemperatureErrorLimit_degC);

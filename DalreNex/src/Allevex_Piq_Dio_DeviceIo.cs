@@ -823,120 +823,116 @@ namespace DalreNex
                     for( uint i = 0 ; i < length ; i++ )
                     {
                     byte        x = data[ i ] ;
-                    bool        gate    = true;
 
-                        if( gate == true )
+                        // Nutzdaten
+                        if( _RxData_MessageBody_Storage != null )
                         {
-                            // Nutzdaten
-                            if( _RxData_MessageBody_Storage != null )
+                            // A body is stored only after its header passed every check, so
+                            // the buffer size always equals rxHeader->lengthBody and the index
+                            // cannot run past it before the completion test below.
+                            _RxData_MessageBody_Storage[ _RxData_DataReceptionIndex++ ] = x ;
+                            // The frame is complete exactly when the body byte count reaches
+                            // lengthBody. The next byte in the same chunk then starts a new
+                            // header search.
+                            if( rxHeader->lengthBody == _RxData_DataReceptionIndex )
                             {
-                                // A body is stored only after its header passed every check, so
-                                // the buffer size always equals rxHeader->lengthBody and the index
-                                // cannot run past it before the completion test below.
-                                _RxData_MessageBody_Storage[ _RxData_DataReceptionIndex++ ] = x ;
-                                // The frame is complete exactly when the body byte count reaches
-                                // lengthBody. The next byte in the same chunk then starts a new
-                                // header search.
-                                if( rxHeader->lengthBody == _RxData_DataReceptionIndex )
+                                // The buffer passed here is exactly lengthBody bytes long,
+                                // body CRC included. Checking the start block and body CRC is
+                                // left to the processing call.
+                                if( ProcessMessageFromDevice( ref _RxData_MessageBody_Storage, rxHeader->lengthBody ))
                                 {
-                                    // The buffer passed here is exactly lengthBody bytes long,
-                                    // body CRC included. Checking the start block and body CRC is
-                                    // left to the processing call.
-                                    if( ProcessMessageFromDevice( ref _RxData_MessageBody_Storage, rxHeader->lengthBody ))
-                                    {
-                                        // Rx history tag 0 marks a frame that was processed
-                                        // successfully. Tag 1 marks a rejected body or a byte
-                                        // dropped during the header search.
-                                        AddDeviceRxEvent( 0 ) ;
-                                    }
-                                    else
-                                    {
-                                        AddDeviceRxEvent( 1 ) ;
-                                    }
-                                    // The device tag is taken from the header of each completed
-                                    // frame, whether or not its body was accepted.
-                                    _DeviceData.SetDeviceTag( rxHeader->tag ) ;
-                                    // Clearing the buffer switches the state machine back to
-                                    // header search. The reused index must also be reset, or the
-                                    // next header would be stored at a wrong offset.
-                                    _RxData_MessageBody_Storage  = null ;
-                                    _RxData_DataReceptionIndex   = 0 ;
+                                    // Rx history tag 0 marks a frame that was processed
+                                    // successfully. Tag 1 marks a rejected body or a byte
+                                    // dropped during the header search.
+                                    AddDeviceRxEvent( 0 ) ;
                                 }
-                            }
-
-                            // Nachrichtenkopf
-                            else
-                            {
-                                _RxData_MessageHeader_Storage[ _RxData_DataReceptionIndex++ ] = x ;
-
-                                // The four sync bytes are checked one at a time. Any mismatch
-                                // resets the index, so the search restarts at the next byte, and
-                                // the header storage is then overwritten from position 0.
-                                if( _RxData_DataReceptionIndex == 1 )
-                                {
-                                    // A mismatch further on tries the current byte again as the
-                                    // first sync byte. For example, 5A 5A A5 5A A5 drops the first
-                                    // 5A and takes the second as the start of the sync sequence.
-                                    if( x != 0x5A ) _RxData_DataReceptionIndex = 0 ;
-                                }
-                                else if( _RxData_DataReceptionIndex == 2 )
-                                {
-                                    if( x != 0xA5 ) _RxData_DataReceptionIndex = (ushort)(( x == 0x5A ) ? 1 : 0 ) ;
-                                }
-                                else if( _RxData_DataReceptionIndex == 3 )
-                                {
-                                    if( x != 0x5A ) _RxData_DataReceptionIndex = 0 ;
-                                }
-                                else if( _RxData_DataReceptionIndex == 4 )
-                                {
-                                    if( x != 0xA5 ) _RxData_DataReceptionIndex = (ushort)(( x == 0x5A ) ? 1 : 0 ) ;
-                                }
-
-                                else if( _RxData_DataReceptionIndex == 6 )
-                                {
-                                    if( rxHeader->length != sizeof( TS_PIQ_MESSAGE_HEADER )) _RxData_DataReceptionIndex = 0 ;
-                                }
-                                else if( _RxData_DataReceptionIndex == 8 )
-                                {
-                                    if( rxHeader->revision != D_PIQ_MESSAGE_HEADER_REVISION ) _RxData_DataReceptionIndex = 0 ;
-                                }
-
-                                else if( _RxData_DataReceptionIndex == sizeof( TS_PIQ_MESSAGE_HEADER ))
-                                {
-                                    if( rxHeader->crc != Allevex_CsToolBox.Allevex_Ctb_LibCrc.Calc_Crc16( ref _RxData_MessageHeader_Storage, (uint)(Marshal.SizeOf(typeof( TS_PIQ_MESSAGE_HEADER )) - Marshal.SizeOf(rxHeader->crc) ) ))
-                                    {
-                                        _RxData_DataReceptionIndex = 0 ;
-                                    }
-                                    else
-                                    {
-                                        // A valid header with a zero body length yields no body
-                                        // and no processing call. The state machine just returns
-                                        // to sync search, and the block below records it as a
-                                        // tag-1 Rx event.
-                                        if( rxHeader->lengthBody == 0 )
-                                        {
-                                             _RxData_DataReceptionIndex = 0 ;
-                                        }
-                                        else
-                                        {
-                                            // The body buffer size comes straight from the 16-bit
-                                            // lengthBody field, so it is at most 65 535 bytes.
-                                            // D_PIQ_MAX_MESSAGE_BODY_LENGTH is not applied here.
-                                            _RxData_MessageBody_Storage  = new byte[ rxHeader->lengthBody ] ;
-                                            _RxData_DataReceptionIndex   = 0 ;
-                                        }
-                                    }
-                                }
-
-                                // This runs for every header byte that leaves the machine in
-                                // search state: sync mismatches, length, revision or CRC
-                                // rejections, and zero-length bodies. Each such byte adds one
-                                // tag-1 Rx event, so a noisy line can fill the 30-second Rx
-                                // history quickly.
-                                if(( _RxData_MessageBody_Storage == null ) && ( _RxData_DataReceptionIndex == 0 ))
+                                else
                                 {
                                     AddDeviceRxEvent( 1 ) ;
                                 }
+                                // The device tag is taken from the header of each completed
+                                // frame, whether or not its body was accepted.
+                                _DeviceData.SetDeviceTag( rxHeader->tag ) ;
+                                // Clearing the buffer switches the state machine back to
+                                // header search. The reused index must also be reset, or the
+                                // next header would be stored at a wrong offset.
+                                _RxData_MessageBody_Storage  = null ;
+                                _RxData_DataReceptionIndex   = 0 ;
+                            }
+                        }
+
+                        // Nachrichtenkopf
+                        else
+                        {
+                            _RxData_MessageHeader_Storage[ _RxData_DataReceptionIndex++ ] = x ;
+
+                            // The four sync bytes are checked one at a time. Any mismatch
+                            // resets the index, so the search restarts at the next byte, and
+                            // the header storage is then overwritten from position 0.
+                            if( _RxData_DataReceptionIndex == 1 )
+                            {
+                                // A mismatch further on tries the current byte again as the
+                                // first sync byte. For example, 5A 5A A5 5A A5 drops the first
+                                // 5A and takes the second as the start of the sync sequence.
+                                if( x != 0x5A ) _RxData_DataReceptionIndex = 0 ;
+                            }
+                            else if( _RxData_DataReceptionIndex == 2 )
+                            {
+                                if( x != 0xA5 ) _RxData_DataReceptionIndex = (ushort)(( x == 0x5A ) ? 1 : 0 ) ;
+                            }
+                            else if( _RxData_DataReceptionIndex == 3 )
+                            {
+                                if( x != 0x5A ) _RxData_DataReceptionIndex = 0 ;
+                            }
+                            else if( _RxData_DataReceptionIndex == 4 )
+                            {
+                                if( x != 0xA5 ) _RxData_DataReceptionIndex = (ushort)(( x == 0x5A ) ? 1 : 0 ) ;
+                            }
+
+                            else if( _RxData_DataReceptionIndex == 6 )
+                            {
+                                if( rxHeader->length != sizeof( TS_PIQ_MESSAGE_HEADER )) _RxData_DataReceptionIndex = 0 ;
+                            }
+                            else if( _RxData_DataReceptionIndex == 8 )
+                            {
+                                if( rxHeader->revision != D_PIQ_MESSAGE_HEADER_REVISION ) _RxData_DataReceptionIndex = 0 ;
+                            }
+
+                            else if( _RxData_DataReceptionIndex == sizeof( TS_PIQ_MESSAGE_HEADER ))
+                            {
+                                if( rxHeader->crc != Allevex_CsToolBox.Allevex_Ctb_LibCrc.Calc_Crc16( ref _RxData_MessageHeader_Storage, (uint)(Marshal.SizeOf(typeof( TS_PIQ_MESSAGE_HEADER )) - Marshal.SizeOf(rxHeader->crc) ) ))
+                                {
+                                    _RxData_DataReceptionIndex = 0 ;
+                                }
+                                else
+                                {
+                                    // A valid header with a zero body length yields no body
+                                    // and no processing call. The state machine just returns
+                                    // to sync search, and the block below records it as a
+                                    // tag-1 Rx event.
+                                    if( rxHeader->lengthBody == 0 )
+                                    {
+                                         _RxData_DataReceptionIndex = 0 ;
+                                    }
+                                    else
+                                    {
+                                        // The body buffer size comes straight from the 16-bit
+                                        // lengthBody field, so it is at most 65 535 bytes.
+                                        // D_PIQ_MAX_MESSAGE_BODY_LENGTH is not applied here.
+                                        _RxData_MessageBody_Storage  = new byte[ rxHeader->lengthBody ] ;
+                                        _RxData_DataReceptionIndex   = 0 ;
+                                    }
+                                }
+                            }
+
+                            // This runs for every header byte that leaves the machine in
+                            // search state: sync mismatches, length, revision or CRC
+                            // rejections, and zero-length bodies. Each such byte adds one
+                            // tag-1 Rx event, so a noisy line can fill the 30-second Rx
+                            // history quickly.
+                            if(( _RxData_MessageBody_Storage == null ) && ( _RxData_DataReceptionIndex == 0 ))
+                            {
+                                AddDeviceRxEvent( 1 ) ;
                             }
                         }
                     }

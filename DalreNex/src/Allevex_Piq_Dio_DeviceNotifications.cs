@@ -22,8 +22,8 @@ namespace DalreNex
             _DataAccessMutex.WaitOne();
 
             // prepend a timestamp
-            String sGetFrom = DateTime.Now.ToString("HH:mm:ss.fff") + " " + notification;
-            _Notifications.Add(sGetFrom);     // add it for notification            
+            String timestampedNotification = DateTime.Now.ToString("HH:mm:ss.fff") + " " + notification;
+            _Notifications.Add(timestampedNotification);     // add it for notification            
             // remove the oldest notifications that exceed 100
             while (_Notifications.Count() > 100) _Notifications.RemoveAt(0);  // remove the oldest
 
@@ -50,9 +50,9 @@ namespace DalreNex
         {   _DataAccessMutex.WaitOne();
             // Returns a copy, so callers read it outside the lock while other threads add, trim or
             // clear the list.
-            List<String> _getNotifications = new List<String>(_Notifications);
+            List<String> notifications = new List<String>(_Notifications);
             _DataAccessMutex.ReleaseMutex();
-            return _getNotifications;
+            return notifications;
         }
 
 
