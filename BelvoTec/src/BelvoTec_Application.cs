@@ -23,30 +23,28 @@ namespace BelvoTec
     [STAThread]
     static void Main()
     {
-      if ((_DeviceControl != (Allevex_Piq_Dio_DeviceControl)null) && (_DeviceData != (Allevex_Piq_Dio_DeviceData)null) && (_DeviceIo != (Allevex_Piq_Dio_DeviceIo)null))
+      if ((_DeviceControl != null) && (_DeviceData != null) && (_DeviceIo != null))
       {
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
-        Application.Run((Form)new Allevex_Piq_St_MainForm());
+        Application.Run(new Allevex_Piq_St_MainForm());
         // Runs only after the main window closes. Close in reverse order of creation, since
         // control uses io and io uses data.
         _DeviceControl.Close();
-        _DeviceControl = (Allevex_Piq_Dio_DeviceControl)null;
+        _DeviceControl = null;
         _DeviceIo.Close();
-        _DeviceIo = (Allevex_Piq_Dio_DeviceIo)null;
+        _DeviceIo = null;
         _DeviceData.Close();
-        _DeviceData = (Allevex_Piq_Dio_DeviceData)null;
+        _DeviceData = null;
       }
       try
       {
         // Recursive delete of the whole per-user folder. It runs even when the device block was
         // skipped, and any failure, such as a missing folder, is swallowed.
         System.IO.Directory.Delete(_UserDataFolder, true);
-        return;
       }
       catch
       {
-        return;
       }
     }
   }
