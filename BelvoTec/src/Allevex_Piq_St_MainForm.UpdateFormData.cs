@@ -56,23 +56,19 @@ namespace BelvoTec
 
             ////////////////////////////////////////
             // Get service data
-            Boolean serviceData_isValid = false;
-            ServiceData serviceData;
-            serviceData = new ServiceData();
+            ServiceData serviceData = new ServiceData();
             // The returned value is compared against 1000, so data counts as valid only while that
             // value stays below 1000; the 250 ms query interval leaves room for a few missed
             // replies before the tabs see invalid data.
-            serviceData_isValid = (BelvoTec_Application._DeviceData.GetServiceData(ref serviceData) < 1000);
+            Boolean serviceData_isValid = (BelvoTec_Application._DeviceData.GetServiceData(ref serviceData) < 1000);
 
             ////////////////////////////////////////
             // Get event log
-            Boolean eventLog_isValid = false;
-            TotalEventLog eventLog;
-            eventLog = new TotalEventLog();
+            TotalEventLog eventLog = new TotalEventLog();
             // The event log is valid only if its returned value is below 2000 and every per-event
             // array holds exactly nrOfEvents entries, so the tab can index all arrays by the same
             // event index.
-            eventLog_isValid = (BelvoTec_Application._DeviceData.GetTotalEventLog(ref eventLog) < 2000) && (eventLog.eventCounter_array.Count() == eventLog.nrOfEvents) && (eventLog.timeStamp_sec_array.Count() == eventLog.nrOfEvents) && (eventLog.eventType_array.Count() == eventLog.nrOfEvents) && (eventLog.eventLevel_array.Count() == eventLog.nrOfEvents) && (eventLog.eventParameter_array.Count() == eventLog.nrOfEvents);
+            Boolean eventLog_isValid = (BelvoTec_Application._DeviceData.GetTotalEventLog(ref eventLog) < 2000) && (eventLog.eventCounter_array.Count() == eventLog.nrOfEvents) && (eventLog.timeStamp_sec_array.Count() == eventLog.nrOfEvents) && (eventLog.eventType_array.Count() == eventLog.nrOfEvents) && (eventLog.eventLevel_array.Count() == eventLog.nrOfEvents) && (eventLog.eventParameter_array.Count() == eventLog.nrOfEvents);
 
             ////////////////////////////////////////
             // UI enable flags
@@ -102,21 +98,21 @@ namespace BelvoTec
 
             ////////////////////////////////////////
             // Update UI
-            List<String> myStringList = BelvoTec_Application._DeviceNotifications.GetNotifications();
-            String myString = "";
-            for (int idx = 0; idx < myStringList.Count(); idx++)
+            List<String> notifications = BelvoTec_Application._DeviceNotifications.GetNotifications();
+            String notificationText = "";
+            for (int idx = 0; idx < notifications.Count(); idx++)
             {
-                if (myString.Length > 0)
+                if (notificationText.Length > 0)
                 {
-                    myString = myString + "\r\n";
+                    notificationText = notificationText + "\r\n";
                 }
-                myString = myString + myStringList[idx];
+                notificationText = notificationText + notifications[idx];
             }
             // The text box is rewritten only when the joined notifications change, so the caret is
             // not moved back to the end and the view does not jump while the list is unchanged.
-            if (textBoxNotifications.Text != myString)
+            if (textBoxNotifications.Text != notificationText)
             {
-                textBoxNotifications.Text = myString;
+                textBoxNotifications.Text = notificationText;
                 textBoxNotifications.SelectionStart = textBoxNotifications.Text.Length;
                 textBoxNotifications.ScrollToCaret();
             }

@@ -483,7 +483,6 @@ namespace BelvoTec
 		{
 			String title = this.Text;
 
-			FileVersionInfo fileVersion = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location);
             // Adds the module version and date to the designer title, giving "Title - version -
             // date".
             title += " - " + Allevex_Piq_St_ApplicationData.ModuleVersion();
