@@ -86,17 +86,15 @@ namespace BelvoTec
     /// in the lower half. Each event is a bar 3 pixels wide, placed by how many 15 ms steps have
     /// passed since it happened.
     /// </summary>
-    private void pictureIoMonitor_paint(object sender, PaintEventArgs e)
+    private void pictureBox_IoMonitor_Paint(object sender, PaintEventArgs e)
     {
       Graphics graphics                      = e.Graphics;
       Rectangle rectangle                    = e.ClipRectangle;
-      int               height               = rectangle.Height;
       SolidBrush        brushRxOkBg          = new SolidBrush(Color.LightGreen);
       SolidBrush        brushRxErrBg         = new SolidBrush(Color.OrangeRed);
       SolidBrush        brushTxOkBg          = new SolidBrush(Color.LightGreen);
       SolidBrush        brushTxErrBg         = new SolidBrush(Color.OrangeRed);
       int               indicatorWidth       = 2;
-      rectangle                              = e.ClipRectangle;
       // Worked example: a clip height of 40 gives indicatorHeight = 20 - 4 = 16 and a receive
       // offset of 6 + 16 = 22. The clip rectangle is used, so a partial repaint scales the bars to
       // the invalidated area.
@@ -113,13 +111,13 @@ namespace BelvoTec
       // and keeps 10 ms.
       _TsIoAgeMs += Allevex_Ctb_LibTime.CalcAgeMs( _TsIoMonitor );
       _TsIoMonitor = Allevex_Ctb_LibTime.GetStampMs();
-      int diaPerEvent = _TsIoAgeMs / 15;
-      _TsIoAgeMs -= diaPerEvent * 15;
+      int elapsedSteps = _TsIoAgeMs / 15;
+      _TsIoAgeMs -= elapsedSteps * 15;
 
       // The tick is read before it is advanced, so this paint uses the old value. The bars move by
-      // diaPerEvent steps on the next paint.
+      // elapsedSteps steps on the next paint.
       int eventTick  = BelvoTec_Application._DeviceIo._EventTick;
-      BelvoTec_Application._DeviceIo._EventTick += diaPerEvent;
+      BelvoTec_Application._DeviceIo._EventTick += elapsedSteps;
 
       List<DeviceIoEvent> txEvents = Allevex_Piq_Dio_DeviceIo.GetDeviceTxEvents();
       // Each event's x position is eventTick minus the event's tick. Newer events therefore sit
@@ -284,7 +282,6 @@ namespace BelvoTec
         int    faultId = Int32.Parse( error.Substring( 1 ) );
         if( e.Button == MouseButtons.Left || e.Button == MouseButtons.Right )
         {
-          new ContextMenu();
           if (dataGridView[2, row].Value.ToString() == "ERROR" || dataGridView[2, row].Value.ToString() == "RECOVERED" )
           {
             BelvoTec_Application._DeviceControl.ClearError( (uint) ( 0x1 << faultId ) );
@@ -321,7 +318,6 @@ namespace BelvoTec
     /// </summary>
     private void label_FaultMonitoring_MouseClick( object sender, DataGridView dataGridView, MouseEventArgs e )
     {
-      Label label = (Label) sender;
       uint faultMaskError   = 0;
       uint faultMaskWarning = 0;
       for (int row = 0; row < dataGridView.RowCount; ++row)
@@ -375,7 +371,7 @@ namespace BelvoTec
       Thread.Sleep(100);
       try
       {
-        int dtOp = Allevex_Ctb_LibTime.GetStampMs();
+        int tsQuery = Allevex_Ctb_LibTime.GetStampMs();
         do
         {
           Thread.Sleep( 10 );
@@ -396,12 +392,12 @@ namespace BelvoTec
             if( saveFileDialog.ShowDialog() == DialogResult.OK )
             {
               _ConfigurationFile = saveFileDialog.FileName;
-              XmlWriterSettings XMLWriterSettings        = new XmlWriterSettings();
-              XMLWriterSettings.Indent                   = true;
-              XMLWriterSettings.IndentChars              = "  ";
-              XMLWriterSettings.NewLineChars             = "\r\n";
-              XMLWriterSettings.NewLineHandling          = NewLineHandling.Replace;
-              XmlWriter xmlWriter                        = XmlWriter.Create( saveFileDialog.FileName, XMLWriterSettings );
+              XmlWriterSettings xmlWriterSettings        = new XmlWriterSettings();
+              xmlWriterSettings.Indent                   = true;
+              xmlWriterSettings.IndentChars              = "  ";
+              xmlWriterSettings.NewLineChars             = "\r\n";
+              xmlWriterSettings.NewLineHandling          = NewLineHandling.Replace;
+              XmlWriter xmlWriter                        = XmlWriter.Create( saveFileDialog.FileName, xmlWriterSettings );
               xmlWriter.WriteStartDocument();
               xmlWriter.WriteStartElement( "PulseIQ" );
               xmlWriter.WriteStartElement( "Device-Configuration" );
@@ -418,7 +414,7 @@ namespace BelvoTec
             return;
           }
         }
-        while( Allevex_Ctb_LibTime.CalcAgeMs( dtOp ) < 1000 );
+        while( Allevex_Ctb_LibTime.CalcAgeMs( tsQuery ) < 1000 );
         throw new Exception();
       }
       catch
@@ -461,7 +457,7 @@ namespace BelvoTec
       // All 32 mask bits are set, so every error known to the device is cleared in one call.
       BelvoTec_Application._DeviceControl.ClearError( 0xFFFFFFFF );
     }
-    private void button_ClearAllFaults_2_Click( object sender, EventArgs e )
+    private void button_TabFaultMonitoring_ClearAllFaults_Click( object sender, EventArgs e )
     {
       button_ClearAllFaults_Click( sender, e );
     }
@@ -482,14 +478,14 @@ namespace BelvoTec
       Thread.Sleep( 100 );
       try
       {
-        int dtOp = Allevex_Ctb_LibTime.GetStampMs();
+        int tsQuery = Allevex_Ctb_LibTime.GetStampMs();
         do
         {
           Thread.Sleep( 10 );
           Allevex_Piq_Dio_DeviceData.ServiceData serviceData = new Allevex_Piq_Dio_DeviceData.ServiceData();
           int lastQryAgeMs = BelvoTec_Application._DeviceData.GetServiceData( ref serviceData );
           if (lastQryAgeMs < 1000 &&
-              ( serviceData.device_modelAttributes & 1 ) == 1 &&
+              ( serviceData.device_modelAttributes & (ushort) Allevex_Piq_Dio_DeviceData.ModelAttributes.programmableUnitFlag ) != 0 &&
               serviceData.encoder_circularSpeed_hrpm < _MaxAllowedSpeedForModifications_hrpm)
           {
             Allevex_Piq_St_DeviceConfigurationForm deviceConfigurationForm     = new Allevex_Piq_St_DeviceConfigurationForm(                            serviceData.encoder_pulsesPerRevolution,
@@ -504,7 +500,7 @@ namespace BelvoTec
             return;
           }
         }
-        while( Allevex_Ctb_LibTime.CalcAgeMs( dtOp ) < 1000 );
+        while( Allevex_Ctb_LibTime.CalcAgeMs( tsQuery ) < 1000 );
         throw new Exception();
       }
       catch
@@ -535,7 +531,7 @@ namespace BelvoTec
       Thread.Sleep(100);
       try
       {
-        int dtOp = Allevex_Ctb_LibTime.GetStampMs();
+        int tsQuery = Allevex_Ctb_LibTime.GetStampMs();
         do
         {
           Thread.Sleep( 10 );
@@ -558,8 +554,8 @@ namespace BelvoTec
               _ReportFile                                = saveFileDialog.FileName;
               try
               {
-                Allevex_Piq_St_ReportCreator smpReportCreator = new Allevex_Piq_St_ReportCreator();
-                smpReportCreator.CreateReport( _ReportFile, serviceData, deviceConfiguration, eventLog );
+                Allevex_Piq_St_ReportCreator reportCreator = new Allevex_Piq_St_ReportCreator();
+                reportCreator.CreateReport( _ReportFile, serviceData, deviceConfiguration, eventLog );
               }
               catch
               {
@@ -569,7 +565,7 @@ namespace BelvoTec
             return;
           }
         }
-        while( Allevex_Ctb_LibTime.CalcAgeMs( dtOp ) < 1000 );
+        while( Allevex_Ctb_LibTime.CalcAgeMs( tsQuery ) < 1000 );
         throw new Exception();
       }
       catch
@@ -588,7 +584,7 @@ namespace BelvoTec
       Thread.Sleep( 100 );
       try
       {
-        int dtOp = Allevex_Ctb_LibTime.GetStampMs();
+        int tsQuery = Allevex_Ctb_LibTime.GetStampMs();
         do
         {
           Thread.Sleep( 10 );
@@ -635,7 +631,7 @@ namespace BelvoTec
             }
             Allevex_Piq_St_FaultMonitorConfigurationForm faultMonitorConfigurationForm = new Allevex_Piq_St_FaultMonitorConfigurationForm(                         serviceData.encoder_loadInputCalibration,
                                                                                                                                                                   serviceData.encoder_loadInputResistance_ohm,
-                                                                                                                                                                  ( serviceData.device_modelAttributes & 2 ) == 2,
+                                                                                                                                                                  ( serviceData.device_modelAttributes & (ushort) Allevex_Piq_Dio_DeviceData.ModelAttributes.configurableAbzWiringFlag ) != 0,
                                                                                                                                                                   serviceData.encoder_abzWiring,
                                                                                                                                                                   serviceData.system_lowerPcbTemperatureErrorLimit_degC,
                                                                                                                                                                   serviceData.system_upperPcbTemperatureErrorLimit_degC,
@@ -654,7 +650,7 @@ namespace BelvoTec
             return;
           }
         }
-        while( Allevex_Ctb_LibTime.CalcAgeMs( dtOp ) < 1000 );
+        while( Allevex_Ctb_LibTime.CalcAgeMs( tsQuery ) < 1000 );
         throw new Exception();
       }
       catch

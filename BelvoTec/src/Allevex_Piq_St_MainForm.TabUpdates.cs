@@ -547,7 +547,7 @@ namespace BelvoTec
         {
             // Bit 0 of the model attributes must be set for configuration to be allowed. It is
             // also blocked unless the shaft speed is below the modification limit.
-            button_TabDeviceConfiguration_ConfigureDevice.Enabled = deviceConnected && serviceDataValid && ((serviceData.device_modelAttributes & 1) == 1) && (serviceData.encoder_circularSpeed_hrpm < _MaxAllowedSpeedForModifications_hrpm);
+            button_TabDeviceConfiguration_ConfigureDevice.Enabled = deviceConnected && serviceDataValid && ((serviceData.device_modelAttributes & (ushort)Allevex_Piq_Dio_DeviceData.ModelAttributes.programmableUnitFlag) != 0) && (serviceData.encoder_circularSpeed_hrpm < _MaxAllowedSpeedForModifications_hrpm);
 
             if (deviceConnected && serviceDataValid)
             {
