@@ -100,8 +100,8 @@ namespace BelvoTec
                             bool faultWarningAvailable = false;
                             bool faultWarningEnabled = false;
                             bool faultWarningActive = false;
-                            Color annuncuatorForeColor = _Annunciator_ForeColorDisabled;
-                            Color annuncuatorBackColor = _Annunciator_BackColorDisabled;
+                            Color annunciatorForeColor = _Annunciator_ForeColorDisabled;
+                            Color annunciatorBackColor = _Annunciator_BackColorDisabled;
                             
                             // The masks are tested in a fixed priority order: not available, then
                             // disabled, then active error, then recovered, then inactive, and OK
@@ -115,22 +115,22 @@ namespace BelvoTec
                                 if ((serviceData.system_errorNotAvailableMask & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "N/A";
-                                    annuncuatorBackColor = _Annunciator_BackColorDisabled;
-                                    annuncuatorForeColor = _Annunciator_ForeColorDisabled;
+                                    annunciatorBackColor = _Annunciator_BackColorDisabled;
+                                    annunciatorForeColor = _Annunciator_ForeColorDisabled;
                                 }
                                 else if ((serviceData.system_errorDisabledMask & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "DISABLED";
-                                    annuncuatorBackColor = _Annunciator_BackColorDisabled;
-                                    annuncuatorForeColor = _Annunciator_ForeColorDisabled;
+                                    annunciatorBackColor = _Annunciator_BackColorDisabled;
+                                    annunciatorForeColor = _Annunciator_ForeColorDisabled;
 
                                     faultWarningAvailable = true;
                                 }
                                 else if ((serviceData.system_errorCode & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "ERROR";
-                                    annuncuatorBackColor = _Annunciator_BackColorError;
-                                    annuncuatorForeColor = _Annunciator_ForeColorError;
+                                    annunciatorBackColor = _Annunciator_BackColorError;
+                                    annunciatorForeColor = _Annunciator_ForeColorError;
 
                                     faultWarningAvailable = true;
                                     faultWarningEnabled = true;
@@ -140,8 +140,8 @@ namespace BelvoTec
                                 else if ((serviceData.system_recoveryCode & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "RECOVERED";
-                                    annuncuatorBackColor = _Annunciator_BackColorRecovered;
-                                    annuncuatorForeColor = _Annunciator_ForeColorRecovered;
+                                    annunciatorBackColor = _Annunciator_BackColorRecovered;
+                                    annunciatorForeColor = _Annunciator_ForeColorRecovered;
 
                                     faultWarningAvailable = true;
                                     faultWarningEnabled = true;
@@ -153,8 +153,8 @@ namespace BelvoTec
                                 else if ((serviceData.system_errorInactiveMask & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "INACTIVE";
-                                    annuncuatorBackColor = _Annunciator_BackColorDisabled;
-                                    annuncuatorForeColor = _Annunciator_ForeColorDisabled;
+                                    annunciatorBackColor = _Annunciator_BackColorDisabled;
+                                    annunciatorForeColor = _Annunciator_ForeColorDisabled;
 
                                     faultWarningAvailable = true;
                                     faultWarningEnabled = true;
@@ -162,8 +162,8 @@ namespace BelvoTec
                                 else
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "OK";
-                                    annuncuatorBackColor = _Annunciator_BackColorOk;
-                                    annuncuatorForeColor = _Annunciator_ForeColorOk;
+                                    annunciatorBackColor = _Annunciator_BackColorOk;
+                                    annunciatorForeColor = _Annunciator_ForeColorOk;
 
                                     // An OK error monitor counts as active, which lets the group
                                     // label go past INACTIVE and reach OK, RECOVERED or ERROR.
@@ -178,22 +178,22 @@ namespace BelvoTec
                                 if ((serviceData.system_warningNotAvailableMask & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "N/A";
-                                    annuncuatorBackColor = _Annunciator_BackColorDisabled;
-                                    annuncuatorForeColor = _Annunciator_ForeColorDisabled;
+                                    annunciatorBackColor = _Annunciator_BackColorDisabled;
+                                    annunciatorForeColor = _Annunciator_ForeColorDisabled;
                                 }
                                 else if ((serviceData.system_warningDisabledMask & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "DISABLED";
-                                    annuncuatorBackColor = _Annunciator_BackColorDisabled;
-                                    annuncuatorForeColor = _Annunciator_ForeColorDisabled;
+                                    annunciatorBackColor = _Annunciator_BackColorDisabled;
+                                    annunciatorForeColor = _Annunciator_ForeColorDisabled;
 
                                     faultWarningAvailable = true;
                                 }
                                 else if ((serviceData.system_warningCode & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "WARNING";
-                                    annuncuatorBackColor = _Annunciator_BackColorWarning;
-                                    annuncuatorForeColor = _Annunciator_ForeColorWarning;
+                                    annunciatorBackColor = _Annunciator_BackColorWarning;
+                                    annunciatorForeColor = _Annunciator_ForeColorWarning;
 
                                     faultWarningAvailable = true;
                                     faultWarningEnabled = true;
@@ -203,8 +203,8 @@ namespace BelvoTec
                                 else if ((serviceData.system_warningInactiveMask & (1 << faultIndex)) != 0)
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "INACTIVE";
-                                    annuncuatorBackColor = _Annunciator_BackColorDisabled;
-                                    annuncuatorForeColor = _Annunciator_ForeColorDisabled;
+                                    annunciatorBackColor = _Annunciator_BackColorDisabled;
+                                    annunciatorForeColor = _Annunciator_ForeColorDisabled;
 
                                     faultWarningAvailable = true;
                                     faultWarningEnabled = true;
@@ -212,8 +212,8 @@ namespace BelvoTec
                                 else
                                 {
                                     faultMonitoring_dataGridView[2, r].Value = "OK";
-                                    annuncuatorBackColor = _Annunciator_BackColorOk;
-                                    annuncuatorForeColor = _Annunciator_ForeColorOk;
+                                    annunciatorBackColor = _Annunciator_BackColorOk;
+                                    annunciatorForeColor = _Annunciator_ForeColorOk;
 
                                     // Warning rows count as active like error rows, so a group
                                     // of warnings can reach OK or WARNING.
@@ -292,8 +292,8 @@ namespace BelvoTec
                             faultMonitoring_dataGridView[1, r].Style.BackColor = _Annunciator_BackColorEnabled;
                             faultMonitoring_dataGridView[1, r].Style.ForeColor = _Annunciator_ForeColorEnabled;
 
-                            faultMonitoring_dataGridView[2, r].Style.BackColor = annuncuatorBackColor;
-                            faultMonitoring_dataGridView[2, r].Style.ForeColor = annuncuatorForeColor;
+                            faultMonitoring_dataGridView[2, r].Style.BackColor = annunciatorBackColor;
+                            faultMonitoring_dataGridView[2, r].Style.ForeColor = annunciatorForeColor;
 
                             faultMonitoring_dataGridView[3, r].Style.BackColor = _Annunciator_BackColorEnabled;
                             faultMonitoring_dataGridView[3, r].Style.ForeColor = _Annunciator_ForeColorEnabled;
@@ -516,15 +516,15 @@ namespace BelvoTec
                                                         + (((uint)(eventLog.timeStamp_sec_array[e] % 60))).ToString("D2");           // Seconds
 
 
-                            string eventTypeParameterText = ((uint)(eventLog.eventType_array[e])).ToString();
+                            string eventTypeText = ((uint)(eventLog.eventType_array[e])).ToString();
                             string eventLevel = BelvoTec_Application._DeviceData.ConvertLogEventLevelToString(eventLog.eventLevel_array[e]);
 
-                            string eventType = "", eventParameter = "";
-                            BelvoTec_Application._DeviceData.ConvertLogEventTypeToString(eventLog.eventType_array[e], eventLog.eventParameter_array[e], ref eventType, ref eventParameter);
+                            string description = "", correctiveAction = "";
+                            BelvoTec_Application._DeviceData.ConvertLogEventTypeToString(eventLog.eventType_array[e], eventLog.eventParameter_array[e], ref description, ref correctiveAction);
 
                             // Six values are passed, but the empty rows were added above with only
                             // five cells. Any value beyond the grid's column count is not stored.
-                            dataGridView_TabEventLog_EventLog.Rows[e].SetValues(eventCounterText, eventTimestampText, eventTypeParameterText, eventLevel, eventType, eventParameter);
+                            dataGridView_TabEventLog_EventLog.Rows[e].SetValues(eventCounterText, eventTimestampText, eventTypeText, eventLevel, description, correctiveAction);
                             dataGridView_TabEventLog_EventLog[0, e].Tag = eventCounter;
                         }
 
