@@ -122,14 +122,14 @@ namespace BelvoTec
                 // The temperature arrives in tenths of a degree Celsius. Fahrenheit is C * 1.8 +
                 // 32. Example: 253 gives +25.3 °C / +77.5 °F. The format string always shows a
                 // sign, and zero shows as +0.0.
-                this.label_TabDeviceInfo_SystemData_CurrentTemperature.Text = string.Format(BelvoTec_Application._Nfi, "{0:+0.0;-0.0} °C", (double)(serviceData.system_temperature_tc/ 10.0d)) +
+                this.label_TabDeviceInfo_SystemData_CurrentTemperature.Text = string.Format(BelvoTec_Application._Nfi, "{0:+0.0;-0.0} °C", serviceData.system_temperature_tc / 10.0d) +
                                                                               " / " + 
-                                                                              string.Format(BelvoTec_Application._Nfi, "{0:+0.0;-0.0} °F", (double)(serviceData.system_temperature_tc / 10.0d * 1.8d + 32.0d));
+                                                                              string.Format(BelvoTec_Application._Nfi, "{0:+0.0;-0.0} °F", serviceData.system_temperature_tc / 10.0d * 1.8d + 32.0d);
                 this.label_TabDeviceInfo_SystemData_CurrentTemperature.Enabled = true;
 
                 // The voltage arrives in millivolts and is shown in volts with three decimals.
                 // Example: 24012 gives +24.012 V.
-                this.label_TabDeviceInfo_SystemData_CurrentVoltage.Text = string.Format(BelvoTec_Application._Nfi, "{0:+0.000;-0.000} V", (double)(serviceData.system_voltage_mV / 1000.0d));
+                this.label_TabDeviceInfo_SystemData_CurrentVoltage.Text = string.Format(BelvoTec_Application._Nfi, "{0:+0.000;-0.000} V", serviceData.system_voltage_mV / 1000.0d);
                 this.label_TabDeviceInfo_SystemData_CurrentVoltage.Enabled = true;
 
 

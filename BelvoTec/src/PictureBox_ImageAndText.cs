@@ -67,7 +67,7 @@ namespace BelvoTec
 					stringFormat.Alignment = StringAlignment.Center;
 					stringFormat.LineAlignment = StringAlignment.Center;
 					e.Graphics.TextRenderingHint = TextRenderingHint.AntiAlias;
-					e.Graphics.DrawString( "-" , _Font , Brushes.DarkSlateGray , (RectangleF)this.ClientRectangle , stringFormat );
+					e.Graphics.DrawString( "-" , _Font , Brushes.DarkSlateGray , this.ClientRectangle , stringFormat );
 					}
 				}
 			}
