@@ -168,7 +168,7 @@ namespace DalreNex
                     }
                 }
             }
-            catch (Exception exc)
+            catch (Exception)
             {
                 result = false;
             }
@@ -293,7 +293,7 @@ namespace DalreNex
             while ((_DeviceControlThread != null) && (_DeviceControlThread.IsAlive))
             {
                 try { Thread.Sleep(10); }
-                catch (Exception exc1) { }
+                catch (Exception) { }
             }
         }
         //------------------------------------------------------------------------------
@@ -875,18 +875,18 @@ namespace DalreNex
                                 break;
                         }
                     }
-                    catch (Exception exc)
+                    catch (Exception)
                     {
                     }
 
                     // Pacing between passes. It also limits how fast a backlog of queued requests
                     // drains.
                     try { Thread.Sleep(25); }
-                    catch (Exception exc1) { }
+                    catch (Exception) { }
 
                 }
             }
-            catch (Exception exc2)
+            catch (Exception)
             {
             }
 
